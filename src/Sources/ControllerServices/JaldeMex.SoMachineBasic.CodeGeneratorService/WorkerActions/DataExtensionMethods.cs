@@ -1,0 +1,20 @@
+using JaldeMex.Automation.SoMachineBasic.CommonCore.Communication.Native;
+using JaldeMex.Automation.SoMachineBasic.CodeGeneratorService.AmuInitialiserService;
+using JaldeMex.Ebx.Base.BUSWRAPPER.Implementation;
+
+namespace JaldeMex.Automation.SoMachineBasic.CodeGeneratorService.WorkerActions
+{
+   public static class SwCompilerStruct_CF_OBJ_BC_DIO_Accessor
+   {
+      public static unsafe byte[] GetConfModule(this SwCompilerStruct_CF_OBJ_BC_DIO data)
+      {
+         var returnedValue = new byte[data.ConfModuleSize];
+         for (var i = 0; i < data.ConfModuleSize; i++)
+         {
+            returnedValue[i] = (&data.confModule.FixedElementField)[i];
+         }
+
+         return returnedValue;
+      }
+   }
+}
