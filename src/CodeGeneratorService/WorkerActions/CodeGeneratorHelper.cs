@@ -36,21 +36,21 @@ namespace JaldeMex.Automation.SoMachineBasic.CodeGeneratorService.WorkerActions
         private const string LastInstructionBeforeFastTask = "END";
         private const string EmptyRungDefaultInstruction = "LD";
 
-        private static readonly List<ProgramOrganizationUnits> _pouSectionsOrdering;
+        private static readonly List<ProgramOrganizationUnits> _pouSectionsOrdering = new List<ProgramOrganizationUnits>();
 
         /// <summary>
         /// liste de tous les section dans l'ordre d'apparition dans le code généré
         /// </summary>
         public static List<ProgramOrganizationUnits> PouSectionsOrdering { get { return _pouSectionsOrdering; } }
 
-        private static readonly Dictionary<Guid, GrafcetNodeStep> _grafcetStepSections;
+        private static readonly Dictionary<Guid, GrafcetNodeStep> _grafcetStepSections = new Dictionary<Guid, GrafcetNodeStep>();
         /// <summary>
         /// liste des section des steps de grafcet
         /// </summary>
         public static Dictionary<Guid, GrafcetNodeStep> GrafcetStepSections { get { return _grafcetStepSections; } }
 
 
-        private static readonly Dictionary<Guid, IlLadderPou> _ilLadderSections;
+        private static readonly Dictionary<Guid, IlLadderPou> _ilLadderSections = new Dictionary<Guid, IlLadderPou>();
         /// <summary>
         /// liste des section des IlLadderPou
         /// </summary>

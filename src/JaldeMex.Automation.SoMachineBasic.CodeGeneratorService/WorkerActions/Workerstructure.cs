@@ -1,8 +1,10 @@
 using System;
+using System.Runtime.InteropServices;
 
 namespace JaldeMex.Automation.SoMachineBasic.CodeGeneratorService.WorkerActions
 {
     #region CF_OBJ_BC_DIO
+    [StructLayout(LayoutKind.Sequential, Pack = 1)]
     public unsafe struct SwCompilerStruct_CF_OBJ_BC_DIO
     {
         public UInt16 CatalogIdCode;
@@ -10,22 +12,24 @@ namespace JaldeMex.Automation.SoMachineBasic.CodeGeneratorService.WorkerActions
         public byte isOptional;
         public byte nbInputs;
         public byte nbOutputs;
-        public fixed byte confModule[128];
+        [MarshalAs(UnmanagedType.ByValArray, SizeConst = 128)] public byte[] confModule;
     }
     #endregion
 
     #region CONF_TABLE_EXPIO
+    [StructLayout(LayoutKind.Sequential, Pack = 1)]
     public unsafe struct SwCompilerStruct_CONF_TABLE_EXPIO
     {
         public byte sizeCfg;
         public byte sizeRt;
         public byte numObjects;
         public byte lastLocalModuleIndex;
-        public fixed byte cfg[2144];
+        [MarshalAs(UnmanagedType.ByValArray, SizeConst = 16)] public SwCompilerStruct_CF_OBJ_BC_DIO[] cfg;
     }
     #endregion
 
     #region MODBUS_IO_SCAN_DEVICE
+    [StructLayout(LayoutKind.Sequential, Pack = 1)]
     public unsafe struct SwCompilerStruct_MODBUS_IO_SCAN_DEVICE
     {
         public UInt16 deviceRef;
@@ -41,13 +45,13 @@ namespace JaldeMex.Automation.SoMachineBasic.CodeGeneratorService.WorkerActions
         public UInt32 pInitRequest;
         public UInt32 pCfgChannel;
         public UInt32 pRtChannel;
-        public fixed byte VendorName[20];
-        public fixed byte ProductCode[12];
-        public fixed byte MajorMinorRevision[8];
+        [MarshalAs(UnmanagedType.ByValArray, SizeConst = 20)] public byte[] VendorName;
+        [MarshalAs(UnmanagedType.ByValArray, SizeConst = 12)] public byte[] ProductCode;
+        [MarshalAs(UnmanagedType.ByValArray, SizeConst = 8)] public byte[] MajorMinorRevision;
         public SwCompilerStruct_CONF_TABLE_EXPIO objExpIoBC;
         public byte delayBetweenInitReq;
         public byte nbRetriesOnExcepInitReq;
-        public fixed byte reserved[2];
+        [MarshalAs(UnmanagedType.ByValArray, SizeConst = 2)] public byte[] reserved;
     }
     #endregion
 }

@@ -81,7 +81,7 @@ namespace JaldeMex.Automation.SoMachineBasic.CodeGeneratorService.Helpers
       /// <summary>
       ///   Converts Time base enumeration representing TimerTimeBase into SwCompiler enum TimerTimeBase.
       /// </summary>
-      public static SwCompilerTimerTimeBase TimerTimeBaseEnumToSwCompilerTimerTimeBase(TimerTimeBaseEnum value)
+      public static SwCompilerTimerTimeBase TimerTimeBaseEnumToSwCompilerTimerTimeBase(this TimerTimeBaseEnum value)
       {
          switch (value)
          {
@@ -103,7 +103,7 @@ namespace JaldeMex.Automation.SoMachineBasic.CodeGeneratorService.Helpers
       /// <summary>
       ///   Converts Time type enumeration representing TimerType into SwCompiler enum TimerType.
       /// </summary>
-      public static SwCompilerTimerType TimerTypeEnumToSwCompilerTimerType(TimerTypeEnum value)
+      public static SwCompilerTimerType TimerTypeEnumToSwCompilerTimerType(this TimerTypeEnum value)
       {
          switch (value)
          {
@@ -166,7 +166,7 @@ namespace JaldeMex.Automation.SoMachineBasic.CodeGeneratorService.Helpers
       /// </summary>
       /// <param name="value">The source value.</param>
       /// <returns>The destination value as an u short.</returns>
-      public static ushort ToUShort(int value)
+      public static ushort ToUShort(this int value)
       {
          return BitConverter.ToUInt16(BitConverter.GetBytes(value), 0);
       }
@@ -176,7 +176,7 @@ namespace JaldeMex.Automation.SoMachineBasic.CodeGeneratorService.Helpers
       /// </summary>
       /// <param name="value">The source value.</param>
       /// <returns>The destination value as an u int.</returns>
-      public static uint ToUint(int value)
+      public static uint ToUint(this int value)
       {
          return BitConverter.ToUInt32(BitConverter.GetBytes(value), 0);
       }
@@ -186,7 +186,7 @@ namespace JaldeMex.Automation.SoMachineBasic.CodeGeneratorService.Helpers
       /// </summary>
       /// <param name="value">The source value.</param>
       /// <returns>The destination value as an u int.</returns>
-      public static uint ToUint(short value)
+      public static uint ToUint(this short value)
       {
          return ToUint((int)value);
       }
@@ -196,7 +196,7 @@ namespace JaldeMex.Automation.SoMachineBasic.CodeGeneratorService.Helpers
       /// </summary>
       /// <param name="value">The source value.</param>
       /// <returns>The destination value as an u int.</returns>
-      public static uint ToUint(double value)
+      public static uint ToUint(this double value)
       {
          return BitConverter.ToUInt32(BitConverter.GetBytes(value), 0);
       }
@@ -206,7 +206,7 @@ namespace JaldeMex.Automation.SoMachineBasic.CodeGeneratorService.Helpers
       /// </summary>
       /// <param name="value">The source value.</param>
       /// <returns>The destination value as an u int.</returns>
-      public static uint ToUint(float value)
+      public static uint ToUint(this float value)
       {
          return BitConverter.ToUInt32(BitConverter.GetBytes(value), 0);
       }
@@ -216,7 +216,7 @@ namespace JaldeMex.Automation.SoMachineBasic.CodeGeneratorService.Helpers
       /// </summary>
       /// <param name="value">The source value.</param>
       /// <returns>The destination value as an u int.</returns>
-      public static uint ToUint(uint value)
+      public static uint ToUint(this uint value)
       {
          return value;
       }
@@ -1020,7 +1020,7 @@ namespace JaldeMex.Automation.SoMachineBasic.CodeGeneratorService.Helpers
       /// </summary>
       /// <param name="deactivation">The TriggerEvent Type enum.</param>
       /// <returns>The equivalent SwCompilerBaseDigitalInputTrigger representation.</returns>
-      public static SwCompilerBaseDigitalInputTrigger TriggerEventTypeEnumToSwCompilerBaseDigitalInputTrigger(TriggerEventTypeEnum deactivation)
+      public static SwCompilerBaseDigitalInputTrigger TriggerEventTypeEnumToSwCompilerBaseDigitalInputTrigger(this TriggerEventTypeEnum deactivation)
       {
          switch (deactivation)
          {
@@ -1048,7 +1048,7 @@ namespace JaldeMex.Automation.SoMachineBasic.CodeGeneratorService.Helpers
       /// <param name="subroutines">the subroutines from which we would like to extract the number.</param>
       /// <returns>the subroutine number corresponding to name given. If zero, it denotes
       /// that the subroutine does not exist anymore in the list.</returns>
-      public static uint SubroutineNameToNumber(string subroutineName, IEnumerable<Subroutine> subroutines)
+      public static uint SubroutineNameToNumber(this string subroutineName, IEnumerable<Subroutine> subroutines)
       {
          Subroutine subroutine = subroutines.FirstOrDefault(s => s.Name == subroutineName);
 
@@ -1066,7 +1066,7 @@ namespace JaldeMex.Automation.SoMachineBasic.CodeGeneratorService.Helpers
       /// <param name="configured">The enum value.</param>
       /// <param name="doubleWord">if we manage a double word.</param>
       /// <returns>the corresponding SwCompilerFastCounterType.</returns>
-      public static SwCompilerFastCounterType ToSwCompilerFastCounterType(FastCounterConfigurationEnum configured, bool doubleWord)
+      public static SwCompilerFastCounterType ToSwCompilerFastCounterType(this FastCounterConfigurationEnum configured, bool doubleWord)
       {
          switch (configured)
          {
@@ -1213,7 +1213,7 @@ namespace JaldeMex.Automation.SoMachineBasic.CodeGeneratorService.Helpers
       /// </summary>
       /// <param name="startingMode">The selected start up mode.</param>
       /// <returns>The compiler run state asked.</returns>
-      public static SwCompilerRunMode ToSwCompilerRunMode(StartingModes startingMode)
+      public static SwCompilerRunMode ToSwCompilerRunMode(this StartingModes startingMode)
       {
          switch (startingMode)
          {
@@ -1266,7 +1266,7 @@ namespace JaldeMex.Automation.SoMachineBasic.CodeGeneratorService.Helpers
       /// <param name="correctorType">The corrector type.</param>
       /// <param name="type">The pid type.</param>
       /// <returns>A string representation of the corrector type.</returns>
-      public static string CorrectorTypeToString(PidCorrectorTypeEnum correctorType, PidTypeEnum type)
+      public static string CorrectorTypeToString(this PidCorrectorTypeEnum correctorType, PidTypeEnum type)
       {
          if (type == PidTypeEnum.Manual || type == PidTypeEnum.Auto)
          {
@@ -1291,7 +1291,7 @@ namespace JaldeMex.Automation.SoMachineBasic.CodeGeneratorService.Helpers
       /// </summary>
       /// <param name="actionType">The action type to convert.</param>
       /// <returns>A corresponding SwCompilerPidOutputAction enum value.</returns>
-      public static SwCompilerPidOutputAction PidActionTypeEnumToSwCompilePidOutputAction(PidActionTypeEnum actionType)
+      public static SwCompilerPidOutputAction PidActionTypeEnumToSwCompilePidOutputAction(this PidActionTypeEnum actionType)
       {
          switch (actionType)
          {
@@ -1314,7 +1314,7 @@ namespace JaldeMex.Automation.SoMachineBasic.CodeGeneratorService.Helpers
       /// </summary>
       /// <param name="limitsModeType">The limit mode to convert.</param>
       /// <returns>A corresponding SwCompilerPidOutputLimit enum value.</returns>
-      public static SwCompilerPidOutputLimit PidCompilerOutputLimitToSwCompilerPidOutputLimit(PidGenericTypeEnum limitsModeType)
+      public static SwCompilerPidOutputLimit PidCompilerOutputLimitToSwCompilerPidOutputLimit(this PidGenericTypeEnum limitsModeType)
       {
          switch (limitsModeType)
          {
@@ -1338,7 +1338,7 @@ namespace JaldeMex.Automation.SoMachineBasic.CodeGeneratorService.Helpers
       /// </summary>
       /// <param name="manualModeType">The manual mode to convert.</param>
       /// <returns>A corresponding SwCompilerPidOutputManualMode enum value.</returns>
-      public static SwCompilerPidOutputManualMode PidGenericTypeEnumToSwCompilerPidOutputManualMode(PidGenericTypeEnum manualModeType)
+      public static SwCompilerPidOutputManualMode PidGenericTypeEnumToSwCompilerPidOutputManualMode(this PidGenericTypeEnum manualModeType)
       {
          switch (manualModeType)
          {
@@ -1412,7 +1412,7 @@ namespace JaldeMex.Automation.SoMachineBasic.CodeGeneratorService.Helpers
       /// </summary>
       /// <param name="correctorDynamic">The corrector dynamic.</param>
       /// <returns>A corresponding SwCompilerPidCorrectorDynamic enum value.</returns>
-      public static SwCompilerPidCorrectorDynamic SwCompilerPidCorrectorDynamicEnumConverter(PidCorrectorDynamicEnum correctorDynamic)
+      public static SwCompilerPidCorrectorDynamic SwCompilerPidCorrectorDynamicEnumConverter(this PidCorrectorDynamicEnum correctorDynamic)
       {
          switch (correctorDynamic)
          {
@@ -1667,7 +1667,7 @@ namespace JaldeMex.Automation.SoMachineBasic.CodeGeneratorService.Helpers
       /// <typeparam name="T">Struct to assign the array to.</typeparam>
       /// <param name="buffer">the bytes array to assign.</param>
       /// <returns> The struct.</returns>
-      public static T ConvertByteToStruc<T>(byte[] buffer)
+      public static T ConvertByteToStruc<T>(this byte[] buffer)
       {
 
          GCHandle handle = GCHandle.Alloc(buffer, GCHandleType.Pinned);

@@ -207,7 +207,7 @@ namespace JaldeMex.Automation.SoMachineBasic.CodeGeneratorService.WorkerActions
             return result;
         }
 
-        private static ActionResult PrepareFbCollectionConfiguration(ProjectDescriptor projectDescriptor, IEnumerable<IFunctionBlock> functionBlocks, MemoryAllocationEntity memAlloc)
+        private static ActionResult PrepareFbCollectionConfiguration(ProjectDescriptor projectDescriptor, IEnumerable<IFunctionBlock> functionBlocks, MemoryAllocationEntity memAlloc = null)
         {
             var result = new ActionResult();
 

@@ -1,6 +1,8 @@
 namespace JaldeMex.Automation.SoMachineBasic.CodeGeneratorService.WorkerActions
 {
     using System;
+    using System.Collections.Generic;
+    using JaldeMex.Automation.SoMachineBasic.Common.CommonCore.UserNotification;
 
     /// <summary>
     /// Class which encapsulate the result of asynchronous operations
@@ -21,5 +23,11 @@ namespace JaldeMex.Automation.SoMachineBasic.CodeGeneratorService.WorkerActions
         /// Return any error that occured during the execution of the job
         /// </summary>
         public Exception ErrorStack { get; set; }
+
+        public List<ReportMessage> ExecutionMessages { get; } = new List<ReportMessage>();
+
+        public List<Exception> ExecutionErrors { get; } = new List<Exception>();
+
+        public List<CompilationError> CompilationErrors { get; } = new List<CompilationError>();
     }
 }

@@ -11,7 +11,7 @@ namespace JaldeMex.Automation.SoMachineBasic.CodeGeneratorService.WorkerActions
          var returnedValue = new byte[data.ConfModuleSize];
          for (var i = 0; i < data.ConfModuleSize; i++)
          {
-            returnedValue[i] = (&data.confModule.FixedElementField)[i];
+            returnedValue[i] = data.confModule[i];
          }
 
          return returnedValue;

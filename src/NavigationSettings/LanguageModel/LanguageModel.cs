@@ -1,0 +1,4 @@
+// Imported by the code generator; no type of this namespace is used.
+namespace JaldeMex.Automation.SoMachineBasic.NavigationSettings.LanguageModel
+{
+}
