@@ -58,13 +58,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Catalog.ServicesCatalog
 
         static CatalogueData()
         {
-            string folder = Path.GetDirectoryName(typeof(CatalogueService).Assembly.Location);
-            string path = Path.Combine(folder, "Catalogue.xml");
-            if (!File.Exists(path))
-            {
-                path = Path.Combine(folder, "src", "Catalog", "ServicesCatalog", "Catalogue.xml"); // where the csproj's <None> item copies it
-            }
-
+            string path = Path.Combine(Path.GetDirectoryName(typeof(CatalogueService).Assembly.Location), "Catalogue.xml");
             XElement root = XDocument.Load(path).Root;
             Version = Version.Parse((string)root.Attribute("Version"));
             Families = new HashSet<FamilyType>(((string)root.Attribute("Families")).Split(' ').Select(f => (FamilyType)Enum.Parse(typeof(FamilyType), f)));

@@ -37,9 +37,9 @@ namespace JaldeMex.Automation.SoMachineBasic.CodeGeneratorService.WorkerActions
 
             var ret = new ActionResult();
 
-            ret.Success = BinaryCodeGen.SetCatalogVersion(ConversionHelper.CatalogVersionToUint(major, minor, revision, build)); 
+            ret.Success = BinaryCodeGen.SetCatalogVersion(ConversionHelper.CatalogVersionToUint(major, minor, build, revision)); 
 
-            ret.ExecutionMessages.AddRange(ret.ExecutionMessages);
+            ret.ExecutionMessages.AddRange(GetStatusMessages());
             return ret;
         }
 
@@ -48,7 +48,7 @@ namespace JaldeMex.Automation.SoMachineBasic.CodeGeneratorService.WorkerActions
             var ret = new ActionResult();
             ret.Success = BinaryCodeGen.SetLevelManagement(ConversionHelper.ToSwCompilerLevelManagement(managementLevel));
 
-            ret.ExecutionMessages.AddRange(ret.ExecutionMessages);
+            ret.ExecutionMessages.AddRange(GetStatusMessages());
             return ret;
         }
 
@@ -173,7 +173,7 @@ namespace JaldeMex.Automation.SoMachineBasic.CodeGeneratorService.WorkerActions
 
             ret.Success = ret.Success && BinaryCodeGen.SetObjectMemoryAllocCfgMask(mask);
 
-            ret.ExecutionMessages.AddRange(ret.ExecutionMessages);
+            ret.ExecutionMessages.AddRange(GetStatusMessages());
             return ret;
         }
 

@@ -1,14 +1,14 @@
 namespace JaldeMex.Automation.SoMachineBasic.Services.ProductVersionProviderService
 {
     /// <summary>
-    /// The controller families.
+    /// The controller families; M221 and Xintu are the product names of the TM200 and TM251 families.
     /// </summary>
     public enum FamilyType
     {
         NONE = 0,
         TM200 = 1,
+        M221 = TM200,
         TM251 = 2,
-        M221 = 3,
-        Xintu = 4
+        Xintu = TM251
     }
 }
