@@ -2603,7 +2603,7 @@ namespace JaldeMex.Automation.SoMachineBasic.CodeGeneratorService
                     buffer.Add(holdupTime);
                 }
 
-                for (int i = 0; i < device.DigitalOutputs.Count; i++)
+                for (int i = 0; i < device.DigitalOutputs.Count;)
                 {
                     if (i > 0 && (isOutput && isInput))
                     {

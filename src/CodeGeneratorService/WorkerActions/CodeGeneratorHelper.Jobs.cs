@@ -312,13 +312,5 @@ namespace JaldeMex.Automation.SoMachineBasic.CodeGeneratorService.WorkerActions
             result.ExecutionMessages.AddRange(GetStatusMessages());
             return result;
         }
-
-        /// <summary>
-        /// The project models no modem: the command goes to modem 0 on serial line 1.
-        /// </summary>
-        internal static ActionResult SetModemInitCommand(string initCommand)
-        {
-            return SetModemInitCommand(initCommand, 0, 1);
-        }
     }
 }

@@ -132,7 +132,7 @@ namespace JaldeMex.Automation.SoMachineBasic.CodeGeneratorService.WorkerActions
                         _pouSectionsOrdering.Add(grafcet);
                         _grafcetStepSections[step.Id] = step;
                         DownloadedIlCode.OpenGrafcetSection(section, step.Number);
-                        AddLines(result, null, section, step.RungEntities);
+                        AddLines(result, step, section, step.RungEntities);
                     }
                 }
                 else

@@ -15,6 +15,7 @@
 // - Known address (WriteObjectOnline / ForceOnlineIO, else 42000003): in the scan list, written before, or well-formed:
 //   optional '%', 1-4 letters, a number, optional ".x" parts and ":Xn" (%MW10, %I0.1, S59). Compared without '%', any case.
 // - CPU family: "TM251..." -> 49, other "TM2..." -> 48, else 0. Modules TM3A.. / TM3T.. / TM2A.. are special, others digital.
+//   Compile's module callbacks skip the bus expander (address LastLocalModuleIndex + 1) and number the modules after it one lower.
 // - Hardware id of a reference: the id OnGetDefaultPlc gave for the default CPU, else (h * 31 + char) & 0xFFFF over its
 //   characters; module version = its internal catalog version (0 -> 0xFFFF); cartridges: lowest slot logic, next bus.
 // - GetAppMemUsage: 8 bytes per configuration entry and per section, 4 per non-empty line and per label line, 2 per memory /
@@ -96,10 +97,12 @@ namespace JaldeMex.Automation.SoMachineBasic.BinaryCodeGenerator.SwCompilerManag
             Drop(project, "ModuleConf.");
             Drop(project, "ModuleQFallback.");
             var modules = Entries(project, "Module.");
+            int expander = CompilerDelegate.RaiseLastLocalModuleIndex() + 1;
             for (int address = 1; address <= modules.Count; address++)
             {
-                int a = address;
-                if (new[] { "TM3A", "TM3T", "TM2A" }.Any(modules[a - 1][0].StartsWith))
+                if (address == expander) continue;
+                int a = address > expander ? address - 1 : address;
+                if (new[] { "TM3A", "TM3T", "TM2A" }.Any(modules[address - 1][0].StartsWith))
                 {
                     Put("ModuleConf." + a, Take((ref byte[] b, ref int n) => CompilerDelegate.RaiseConfForSpecialModule(a, ref b, ref n)));
                     Put("ModuleQFallback." + a, Take((ref byte[] b, ref int n) => CompilerDelegate.RaiseQFallBackForSpecialModule(a, ref b, ref n)));
@@ -112,7 +115,7 @@ namespace JaldeMex.Automation.SoMachineBasic.BinaryCodeGenerator.SwCompilerManag
                 Put("ModuleConf." + a, buffer ?? new byte[0], mode, addr, type);
             }
 
-            Put("LastLocalModuleIndex", CompilerDelegate.RaiseLastLocalModuleIndex());
+            Put("LastLocalModuleIndex", expander - 1);
             Put("QFallbackModbusMapping", Take(CompilerDelegate.RaiseFallbackModbusMapping));
             Put("QFallbackEthIp", Take(CompilerDelegate.RaiseFallbackEthIp));
             Put("SmsPhones", Take(CompilerDelegate.RaiseSmsPhoneBuffer));
@@ -284,6 +287,7 @@ namespace JaldeMex.Automation.SoMachineBasic.BinaryCodeGenerator.SwCompilerManag
 
         public static bool AddNewSection(uint section, SwCompilerSectionType type, SwCompilerSectionDisplay display, ushort grafcetNumber)
         {
+            if (project.Sec.ContainsKey(section)) foreach (uint above in project.Sec.Keys.Where(k => k > section).ToList()) project.Sec.Remove(above);
             project.Sec[section] = new List<string>();
             return Keep("Section." + section, type, display, grafcetNumber);
         }

@@ -14,7 +14,8 @@ namespace JaldeMex.Automation.SoMachineBasic.CodeGeneratorService.WorkerActions
 
         internal override ActionResult Execute()
         {
-            return CodeGeneratorHelper.SetModemInitCommand(_initCommand);
+            // the project models no modem: the command goes to modem 0 on serial line 1
+            return CodeGeneratorHelper.SetModemInitCommand(_initCommand, 0, 1);
         }
     }
 }

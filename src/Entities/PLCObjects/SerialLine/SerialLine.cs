@@ -3,8 +3,9 @@ using JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.DeviceEntities;
 
 namespace JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.SerialLine
 {
-    /// <summary>Ascii and Asci are one value, as RTU and TransmissionModeRtu are (both spellings are used).</summary>
-    public enum Protocol { Modbus, Display, IoScanner, Ascii, Asci = Ascii, Generic, ModbusMaster }
+    /// <summary>Ascii and Asci are one value, as RTU and TransmissionModeRtu are (both spellings are used); the display
+    /// line is a Modbus slave (Generic) and the IO scanner is the Modbus master.</summary>
+    public enum Protocol { Modbus, Ascii, Asci = Ascii, Generic, ModbusMaster, Display = Generic, IoScanner = ModbusMaster }
 
     public enum TransmissionMode { TransmissionModeRtu, RTU = TransmissionModeRtu, ASCII }
 
