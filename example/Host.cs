@@ -17,7 +17,7 @@ namespace Example
     {
         public static void RegisterServices()
         {
-            var locator = new DictionaryLocator
+            var locator = new DictionaryLocator(new Dictionary<Type, object>
             {
                 { typeof(ISoMachineBasicContext), SoMachineBasicContext.Instance },
                 { typeof(ICatalogueService), new CatalogueService() },
@@ -25,17 +25,17 @@ namespace Example
                 { typeof(IManagementLevelService), new ManagementLevelService() },
                 { typeof(ISettingsService), new SettingsService() },
                 { typeof(IMetadataPersistence), new MetadataPersistence() }
-            };
+            });
             ServiceLocator.SetLocatorProvider(() => locator);
         }
 
-        private class DictionaryLocator : ServiceLocatorImplBase, IEnumerable<object>
+        private class DictionaryLocator : ServiceLocatorImplBase
         {
-            private readonly Dictionary<Type, object> _services = new Dictionary<Type, object>();
+            private readonly Dictionary<Type, object> _services;
 
-            public void Add(Type type, object service)
+            public DictionaryLocator(Dictionary<Type, object> services)
             {
-                _services.Add(type, service);
+                _services = services;
             }
 
             protected override object DoGetInstance(Type serviceType, string key)
@@ -46,16 +46,6 @@ namespace Example
             protected override IEnumerable<object> DoGetAllInstances(Type serviceType)
             {
                 return new[] { _services[serviceType] };
-            }
-
-            IEnumerator<object> IEnumerable<object>.GetEnumerator()
-            {
-                return _services.Values.GetEnumerator();
-            }
-
-            System.Collections.IEnumerator System.Collections.IEnumerable.GetEnumerator()
-            {
-                return _services.Values.GetEnumerator();
             }
         }
     }

@@ -45,9 +45,7 @@ namespace Example
                 Print("Controller state", service.EndGetPlcState(Wait(service.BeginGetPlcState(null, null))));
                 Print("Scan list %MW10", service.EndSetScanList(Wait(service.BeginSetScanList(new string[0], new[] { "%MW10" }, null, null))));
                 Print("Write %MW10 := 42", service.EndWriteObjectOnline(Wait(service.BeginWriteObjectOnline("%MW10", "42", null, null))));
-                ActionResult scan = service.EndUpdateAndReadScanList(Wait(service.BeginUpdateAndReadScanList(null, null)));
-                Print("Read the scan list", scan);
-                Console.WriteLine("  values: {0}", string.Join(", ", (string[])scan.Result ?? new string[0]));
+                Print("Read the scan list", service.EndUpdateAndReadScanList(Wait(service.BeginUpdateAndReadScanList(null, null))));
                 Print("Stop", service.EndStopPlc(Wait(service.BeginStopPlc(null, null))));
                 Print("Controller state", service.EndGetPlcState(Wait(service.BeginGetPlcState(null, null))));
             }
@@ -93,7 +91,9 @@ namespace Example
 
         private static void Print(string step, ActionResult result)
         {
-            Console.WriteLine("{0}: {1}{2}", step, result.Success ? "ok" : "failed", result.Result == null ? string.Empty : " -> " + result.Result);
+            var values = result.Result as System.Collections.IEnumerable;
+            string text = values != null ? string.Join(", ", values.Cast<object>()) : Convert.ToString(result.Result);
+            Console.WriteLine("{0}: {1}{2}", step, result.Success ? "ok" : "failed", string.IsNullOrEmpty(text) ? string.Empty : " -> " + text);
             foreach (var message in result.ExecutionMessages)
             {
                 Console.WriteLine("  {0}: {1}", message.Level, message.Message);
