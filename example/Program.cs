@@ -91,7 +91,7 @@ namespace Example
 
         private static void Print(string step, ActionResult result)
         {
-            var values = result.Result as System.Collections.IEnumerable;
+            var values = result.Result is string ? null : result.Result as System.Collections.IEnumerable;
             string text = values != null ? string.Join(", ", values.Cast<object>()) : Convert.ToString(result.Result);
             Console.WriteLine("{0}: {1}{2}", step, result.Success ? "ok" : "failed", string.IsNullOrEmpty(text) ? string.Empty : " -> " + text);
             foreach (var message in result.ExecutionMessages)

@@ -156,6 +156,8 @@ namespace CodeGeneratorService.Tests
             project.HardwareConfiguration.Plc.Cpu.SerialLines.Add(line);
             var read = new SerialLineIoScannerEntity();
             read.Devices.Add(new SerialLineIoScannerDeviceEntity());
+            read.Devices[0].InitRequests.AddRange(new[] { new SerialLineIoScannerInitRequestEntity(), new SerialLineIoScannerInitRequestEntity() });
+            read.Devices[0].Channels.AddRange(new[] { new SerialLineIoScannerChannelEntity(), new SerialLineIoScannerChannelEntity() }); // reused in place
             read.Devices.Add(new SerialLineIoScannerDeviceEntity());
 
             using (var service = TestHost.Create(project))
@@ -167,12 +169,12 @@ namespace CodeGeneratorService.Tests
             var first = read.Devices[0];
             Assert.Equal(new object[] { "%DRV1", 0, "Generic drive", "5", "10", "%M7" },
                 new object[] { first.Address, first.DeviceId, first.DeviceTypeName, first.SlaveAddress, first.ResponseTime, first.ResetVariable });
-            var request = first.InitRequests.Single();
-            Assert.Equal(new object[] { IoScannerInitRequestAccessType.WriteMultipleRegisters, "100", (ushort)2, "16,20", false },
-                new object[] { request.AccessType, request.Offset, request.Length, request.InitializationValue, request.CanEditInitRequest });
-            var cyclic = first.Channels.Single();
-            Assert.Equal(new object[] { IoScannerChannelAccessType.ReadHoldingRegisters, IoScannerChannelTrigger.Cyclic, (ushort)20, "3", (ushort)4, IoScannerChannelErrorHandling.KeepLastValue, true },
-                new object[] { cyclic.AccessType, cyclic.Trigger, cyclic.CyclingTime, cyclic.ReadOffset, cyclic.ReadLength, cyclic.ErrorHandling, cyclic.CanEditChannel });
+            var request = first.InitRequests[0];
+            Assert.Equal(new object[] { 0, IoScannerInitRequestAccessType.WriteMultipleRegisters, "100", (ushort)2, "16,20", false },
+                new object[] { request.RequestId, request.AccessType, request.Offset, request.Length, request.InitializationValue, request.CanEditInitRequest });
+            var cyclic = first.Channels[0];
+            Assert.Equal(new object[] { 0, IoScannerChannelAccessType.ReadHoldingRegisters, IoScannerChannelTrigger.Cyclic, (ushort)20, "3", (ushort)4, IoScannerChannelErrorHandling.KeepLastValue, true },
+                new object[] { cyclic.ChannelId, cyclic.AccessType, cyclic.Trigger, cyclic.CyclingTime, cyclic.ReadOffset, cyclic.ReadLength, cyclic.ErrorHandling, cyclic.CanEditChannel });
             var module = first.ModulesExtensionObject.Single();
             Assert.Equal(new object[] { "TM3DI8", "20", false }, new object[] { module.Reference, Hex(module.ConfBuffer), module.IsExpander });
 

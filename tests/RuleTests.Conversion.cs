@@ -165,6 +165,13 @@ namespace CodeGeneratorService.Tests
         }
 
         [Fact]
+        public void RealIsSentAsTheBitsOfItsSingle()
+        {
+            Assert.Equal(0x3FC00000u, ConversionHelper.ToUint(1.5));
+            Assert.Equal(ConversionHelper.ToUint(-2.25f), ConversionHelper.ToUint(-2.25));
+        }
+
+        [Fact]
         public void OutputFallbackMasksHaveOneBitPerOutputSetToOne()
         {
             var outputs = Enumerable.Range(0, 18).Select(i => new DiscretOutput { FallbackValue = i == 0 || i == 15 || i == 17 }).ToList();
@@ -204,7 +211,8 @@ namespace CodeGeneratorService.Tests
 
             Assert.True(newer > older && older < newer && !(older > newer));
             Assert.True(older > null && !(null > older));
-            Assert.Equal(newer, CpuFirmwareVersion.Max(new List<CpuFirmwareVersion> { older, newer, older }));
+            Assert.True(older > new CpuFirmwareVersion() && !(new CpuFirmwareVersion() > older));
+            Assert.Equal(newer, CpuFirmwareVersion.Max(new List<CpuFirmwareVersion> { new CpuFirmwareVersion(), newer, older }));
             Assert.True(new CpuFirmwareVersion(1, 0, 7, 0).IsStep1 && !older.IsStep1);
         }
 

@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using JaldeMex.Automation.SoMachineBasic.CodeGeneratorService;
+using JaldeMex.Automation.SoMachineBasic.CodeGeneratorService.WorkerActions;
 using JaldeMex.Automation.SoMachineBasic.Common.CommonCore.ManagementLevel;
 using JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.IOObjects.Enums;
 using JaldeMex.Automation.SoMachineBasic.Entities.Program.Pou;
@@ -43,6 +44,7 @@ namespace CodeGeneratorService.Tests
             step.RungEntities.AddRange(TestHost.Pou("ST %M1").RungEntities);
             var grafcet = new GrafcetPou();
             grafcet.Steps.Add(step);
+            grafcet.Steps.Add(new GrafcetNodeStep { Number = 5 });
             var other = TestHost.Project();
             other.SoftwareConfiguration.MastPous.Add(grafcet);
             using (var service = TestHost.Create(project))
@@ -58,7 +60,9 @@ namespace CodeGeneratorService.Tests
                 Assert.Equal(100, progress);
                 Assert.Same(step, service.GrafcetStepSections[step.Id]);
                 Assert.Equal(new[] { "ST %M1" }, service.Lines(1));
-                Assert.Null(service.Lines(2));
+                Assert.Null(service.Lines(3));
+                Assert.Equal(new[] { "SECTION='1' DISPLAY='Grafcet' GRAFCETNUMBER='4'", "      ST %M1", "END SECTION", "", "SECTION='2' DISPLAY='Grafcet' GRAFCETNUMBER='5'", "END SECTION", "" },
+                    CodeGeneratorHelper.DownloadedIlCode.IlLines); // one logged section per step
             }
         }
 

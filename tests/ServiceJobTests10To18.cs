@@ -155,6 +155,9 @@ namespace CodeGeneratorService.Tests
                 Assert.True(service.EndWriteObjectOnline(service.BeginWriteObjectOnline("%MW20", "5", null, null).Wait()).Success);
                 Assert.True(service.EndBackUpPlc(service.BeginBackUpPlc(null, null).Wait()).Success);
                 Assert.True(service.EndBackupFromController(service.BeginBackupFromController(LocationFileTypeEnum.BackupFolder, 0, folder, null, null, null).Wait()).Success);
+                string file = Path.Combine(folder, "backup.txt");
+                Assert.True(service.EndBackupFromController(service.BeginBackupFromController(LocationFileTypeEnum.BackupFile, 0, file, null, null, null).Wait()).Success);
+                Assert.True(File.Exists(file));
                 Assert.True(service.EndEraseOnController(service.BeginEraseOnController(0, null, null, null).Wait()).Success);
                 Assert.False(service.EndIsLocalAppEqualPlcAppAction(service.BeginIsLocalAppEqualPlcAppAction(null, null).Wait()).Success);
                 Assert.True(service.EndRestoreToController(service.BeginRestoreToController(LocationFileTypeEnum.BackupFolder, 0, folder, null, null, null).Wait()).Success);
@@ -193,8 +196,10 @@ namespace CodeGeneratorService.Tests
             project.ManagementLevel = ManagementLevel.Level12;
             using (var service = TestHost.Create(project))
             {
-                service.Open(project);
                 var levels = (ManagementLevelService)ServiceLocator.Current.GetInstance<IManagementLevelService>();
+                levels.Load(ManagementLevel.Level1);
+                service.Open(project); // a new compiler project asks for the project's level with the old level 0
+                Assert.Equal(ManagementLevel.Level12, levels.CurrentManagementLevel);
                 levels.Load(ManagementLevel.Level1);
                 Assert.True(service.EndSetCatalogVersion(service.BeginSetCatalogVersion(new Version(1, 17, 2, 3), null, null).Wait()).Success);
                 Assert.Equal("17891843", service.Config("CatalogVersion")[0]); // 0x01110203

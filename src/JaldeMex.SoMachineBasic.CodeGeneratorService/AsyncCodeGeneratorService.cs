@@ -2295,11 +2295,8 @@ namespace JaldeMex.Automation.SoMachineBasic.CodeGeneratorService
         /// <returns></returns>
         private bool OnCompilerDelegateOnSetCatalogVersion(UInt16 inFctLevel, ref UInt16 oldFunctionnalLevel)
         {
-            if (oldFunctionnalLevel != IntPtr.Zero.ToInt32())
-            {
-                oldFunctionnalLevel = (UInt16)ServiceLocator.Current.GetInstance<ISoMachineBasicContext>().CurrentProject.ManagementLevel;
-                ServiceLocator.Current.GetInstance<IManagementLevelService>().Load((ManagementLevel)(inFctLevel));
-            }
+            oldFunctionnalLevel = (UInt16)ServiceLocator.Current.GetInstance<ISoMachineBasicContext>().CurrentProject.ManagementLevel;
+            ServiceLocator.Current.GetInstance<IManagementLevelService>().Load((ManagementLevel)(inFctLevel));
             return true;
         }
 

@@ -238,7 +238,7 @@ namespace JaldeMex.Automation.SoMachineBasic.CodeGeneratorService.WorkerActions
                         result.Success = BinaryCodeGen.BackupFromController(SwCompilerMemoryManagement_DestSourceType.FOLDER_PATH, optionMask, path + "\\", ref pnTotalStep, ref pnStepDone);
                         break;
                     case LocationFileTypeEnum.BackupFile:
-                        result.Success = BinaryCodeGen.BackupFromController(SwCompilerMemoryManagement_DestSourceType.FILE_PATH, optionMask, null, ref pnTotalStep, ref pnStepDone);
+                        result.Success = BinaryCodeGen.BackupFromController(SwCompilerMemoryManagement_DestSourceType.FILE_PATH, optionMask, path, ref pnTotalStep, ref pnStepDone);
                         break;
                 }
             }

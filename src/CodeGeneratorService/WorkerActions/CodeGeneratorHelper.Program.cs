@@ -48,7 +48,7 @@ namespace JaldeMex.Automation.SoMachineBasic.CodeGeneratorService.WorkerActions
             AddStep(result, SetCpu(plc.Cpu, true));
             for (int i = 0; i < plc.Cartridges.Count; i++)
             {
-                result.ExecutionMessages.AddRange(SetCartridge(plc.Cartridges[i], (uint)(i + 1)).ExecutionMessages);
+                AddStep(result, SetCartridge(plc.Cartridges[i], (uint)(i + 1)));
             }
 
             for (int i = 0; i < plc.Extensions.Count; i++)
@@ -133,6 +133,7 @@ namespace JaldeMex.Automation.SoMachineBasic.CodeGeneratorService.WorkerActions
                         _grafcetStepSections[step.Id] = step;
                         DownloadedIlCode.OpenGrafcetSection(section, step.Number);
                         AddLines(result, step, section, step.RungEntities);
+                        DownloadedIlCode.CloseSection();
                     }
                 }
                 else
@@ -163,9 +164,10 @@ namespace JaldeMex.Automation.SoMachineBasic.CodeGeneratorService.WorkerActions
                         AddStep(result, InsertLine(section, lineCount, LastInstructionBeforeFastTask));
                         DownloadedIlCode.AddIlLine(LastInstructionBeforeFastTask);
                     }
+
+                    DownloadedIlCode.CloseSection();
                 }
 
-                DownloadedIlCode.CloseSection();
                 if (progress != null)
                 {
                     progress.InvokeProgressChanged(new ProgressChangeEventArgs((i + 1) * 100 / pous.Count, ProgressMode.DETERMINATE, string.Empty, progress.AsyncState));

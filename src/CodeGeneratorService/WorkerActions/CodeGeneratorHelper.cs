@@ -168,7 +168,7 @@ namespace JaldeMex.Automation.SoMachineBasic.CodeGeneratorService.WorkerActions
                                                                  ConversionHelper.ToUint(hsc.Thresholds[0].Priority),
                                                                  ConversionHelper.ToUint(hsc.Thresholds[1].Priority),
                                                                  ConversionHelper.HscTimeWindowEnumToSwCompilerHighSpeedCounterTimeWindow(hsc.TimeWindow),
-                                                                 hsc.UseDoubleWord);
+                                                                 hsc.UseDoubleWord) && statusResult;
                 result.ExecutionMessages.AddRange(GetStatusMessages());
             }
 
@@ -212,12 +212,12 @@ namespace JaldeMex.Automation.SoMachineBasic.CodeGeneratorService.WorkerActions
                                                         ConversionHelper.ConvertPtoIoMapping(pulseTrainOutput.PtoObject.RefInput, 0),
                                                         ConversionHelper.ConvertPtoIoMapping(pulseTrainOutput.PtoObject.ProbeInput, 0),
                                                         ConversionHelper.ConvertPtoIoMapping(pulseTrainOutput.PtoObject.ZPhaseInput, 0),
-                                                        ConversionHelper.ConvertPtoIoMapping(pulseTrainOutput.PtoObject.OutputModeFirstOutput, 255));
+                                                        ConversionHelper.ConvertPtoIoMapping(pulseTrainOutput.PtoObject.OutputModeFirstOutput, 255)) && statusResult;
                 }
                 else if (pulseTrainOutput.Type == PtoTypeEnum.FreqGen)
                 {
                     statusResult = BinaryCodeGen.SetFrequencyGenerator(ConversionHelper.ToUShort(pulseTrainOutput.Index),
-                                                                       ConversionHelper.ToUint(pulseTrainOutput.SignalFrequency));
+                                                                       ConversionHelper.ToUint(pulseTrainOutput.SignalFrequency)) && statusResult;
                 }
                 else
                 {

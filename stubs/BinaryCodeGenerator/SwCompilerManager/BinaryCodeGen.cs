@@ -197,12 +197,12 @@ namespace JaldeMex.Automation.SoMachineBasic.BinaryCodeGenerator.SwCompilerManag
             project.Cfg.Select(c => new XElement("Config", new XAttribute("Key", c.Key), c.Value.Select(v => new XElement("Value", v)))),
             project.Sec.Select(s => new XElement("Section", new XAttribute("Number", s.Key), s.Value.Select(l => new XElement("Line", l))))).ToString());
 
-        /// <summary>Tells the service the level management held (as new and old level).</summary>
+        /// <summary>Tells the service the level management held, when it holds one (as new and old level).</summary>
         public static bool SetCatalogVersion(uint version)
         {
             Keep("CatalogVersion", version);
             ushort level = (ushort)Num(project, "LevelManagement", 0);
-            return CompilerDelegate.RaiseSetCatalogVersion(level, ref level);
+            return level == 0 || CompilerDelegate.RaiseSetCatalogVersion(level, ref level);
         }
 
         public static bool SetLevelManagement(SwCompilerLevelManagement level)
@@ -345,7 +345,7 @@ namespace JaldeMex.Automation.SoMachineBasic.BinaryCodeGenerator.SwCompilerManag
 
         public static bool SetBase(string cpuReference, bool firstSet) => Keep("Base", cpuReference, firstSet);
 
-        public static void SetCartridge(string reference, uint slot, ushort[] types, ushort[] scopes, ushort min0, ushort min1, ushort min2, ushort min3,
+        public static bool SetCartridge(string reference, uint slot, ushort[] types, ushort[] scopes, ushort min0, ushort min1, ushort min2, ushort min3,
             ushort max0, ushort max1, ushort max2, ushort max3, ushort[] filters, ushort fallback0, ushort fallback1)
             => Keep("Cartridge." + slot, reference, types, scopes, min0, min1, min2, min3, max0, max1, max2, max3, filters, fallback0, fallback1);
 

@@ -334,7 +334,7 @@ namespace JaldeMex.Automation.SoMachineBasic.CodeGeneratorService.WorkerActions
 
            
 
-            BinaryCodeGen.SetCartridge((cartridge as DeviceObject).Reference, slot, analogTypeTable, analogScopeTable,
+            result.Success = BinaryCodeGen.SetCartridge((cartridge as DeviceObject).Reference, slot, analogTypeTable, analogScopeTable,
                 analogMinTable[0], analogMinTable[1], analogMinTable[2], analogMinTable[3], analogMaxTable[0],
                 analogMaxTable[1], analogMaxTable[2], analogMaxTable[3], analogFilterTable, analogFallbackTable[0], analogFallbackTable[1]);
             result.ExecutionMessages.AddRange(GetStatusMessages());

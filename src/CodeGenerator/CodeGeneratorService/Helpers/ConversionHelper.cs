@@ -198,7 +198,7 @@ namespace JaldeMex.Automation.SoMachineBasic.CodeGeneratorService.Helpers
       /// <returns>The destination value as an u int.</returns>
       public static uint ToUint(this double value)
       {
-         return BitConverter.ToUInt32(BitConverter.GetBytes(value), 0);
+         return ToUint((float)value);
       }
 
       /// <summary>
@@ -1519,7 +1519,7 @@ namespace JaldeMex.Automation.SoMachineBasic.CodeGeneratorService.Helpers
             return ErrorLevel.ProgWarn;
 
             case DeviceMessageLevel.Error:
-            return ErrorLevel.ProgWarn;
+            return ErrorLevel.ProgError;
 
             case DeviceMessageLevel.RunBlocking:
             return ErrorLevel.ProgError;

@@ -196,7 +196,7 @@ namespace JaldeMex.Automation.SoMachineBasic.CodeGeneratorService.WorkerActions
                         modbusInitRequest = serialLineIoScannerDevice.InitRequests[id];
                     }
 
-                    modbusInitRequest.RequestId = serialLineIoScannerDevice.InitRequests.Count - 1;
+                    modbusInitRequest.RequestId = id;
                     modbusInitRequest.AccessType = (IoScannerInitRequestAccessType)initRequestStruct.functionCode;
                     modbusInitRequest.Length = (ushort)initRequestStruct.length;
                     modbusInitRequest.InitializationValue = NumberBaseHelper.UShortArrayToString(initRequestStruct.initValue.ToArray(), modbusInitRequest.Length);
@@ -224,7 +224,7 @@ namespace JaldeMex.Automation.SoMachineBasic.CodeGeneratorService.WorkerActions
                     }
 
 
-                    modbusChannel.ChannelId = serialLineIoScannerDevice.Channels.Count - 1;
+                    modbusChannel.ChannelId = id;
                     modbusChannel.AccessType = (IoScannerChannelAccessType)channelStruct.functionCode;
                     modbusChannel.Trigger = (IoScannerChannelTrigger)channelStruct.triggerType;
                     if (modbusChannel.Trigger == IoScannerChannelTrigger.Cyclic)

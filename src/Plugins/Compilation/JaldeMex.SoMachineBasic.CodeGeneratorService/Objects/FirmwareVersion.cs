@@ -75,7 +75,7 @@ namespace JaldeMex.Automation.SoMachineBasic.CodeGeneratorService.Objects
 
             var uintFirstVersion = firstVersion.Version;
             var uintSecondVersion = secondVersion.Version;
-            return uintFirstVersion > uintSecondVersion;
+            return uintFirstVersion != null && uintFirstVersion.CompareTo(uintSecondVersion) > 0;
         }
 
         public static bool operator <(FirmwareVersion firstVersion, FirmwareVersion secondVersion)
