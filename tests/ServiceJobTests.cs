@@ -12,7 +12,7 @@ using Xunit;
 
 namespace CodeGeneratorService.Tests
 {
-    /// <summary>Jobs 1 to 9 of JOBS.md, each through CreateInstance and its Begin/End methods.</summary>
+    /// <summary>The jobs on the project, the compiler and the connection, each through CreateInstance and its Begin/End methods.</summary>
     public class ServiceJobTests
     {
         [Fact]

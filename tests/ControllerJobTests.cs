@@ -21,8 +21,8 @@ using Xunit;
 
 namespace CodeGeneratorService.Tests
 {
-    /// <summary>Jobs 10 to 18 of JOBS.md, each through CreateInstance and its Begin/End methods.</summary>
-    public class ServiceJobTests10To18
+    /// <summary>The jobs on the controller, its protection, buffers and files, each through CreateInstance and its Begin/End methods.</summary>
+    public class ControllerJobTests
     {
         [Fact]
         public void ChangeTheConfigurationOnline()
