@@ -821,19 +821,19 @@ namespace JaldeMex.Automation.SoMachineBasic.CodeGeneratorService.Helpers
 
          Dictionary<string, string> cleanedDictionary = new Dictionary<string, string>();
 
-         foreach (string t in listOfObjectsValues)
+         foreach (string objectValue in listOfObjectsValues)
          {
-            string[] buffer = t.Split(';');
+            string[] fields = objectValue.Split(';');
 
-            if ((buffer.Length > 1) && (!string.IsNullOrEmpty(buffer[0])) && (!cleanedDictionary.ContainsKey(buffer[0])) && (!string.IsNullOrEmpty(buffer[1])))
+            if ((fields.Length > 1) && (!string.IsNullOrEmpty(fields[0])) && (!cleanedDictionary.ContainsKey(fields[0])) && (!string.IsNullOrEmpty(fields[1])))
             {
-               if (buffer.Length > 2)
+               if (fields.Length > 2)
                {
-                  cleanedDictionary.Add(buffer[0], buffer[1] + ";" + buffer[2]);
+                  cleanedDictionary.Add(fields[0], fields[1] + ";" + fields[2]);
                }
                else
                {
-                  cleanedDictionary.Add(buffer[0], buffer[1]);
+                  cleanedDictionary.Add(fields[0], fields[1]);
                }
             }
          }
@@ -1165,25 +1165,25 @@ namespace JaldeMex.Automation.SoMachineBasic.CodeGeneratorService.Helpers
       /// <returns>The int in decimal form.</returns>
       public static int Bcd2Int(int bcd)
       {
-         int num = bcd & 0xF;
+         int decimalValue = bcd & 0xF;
          bcd >>= 4;
-         num += 10 * (bcd & 0xF);
+         decimalValue += 10 * (bcd & 0xF);
          bcd >>= 4;
-         num += 100 * (bcd & 0xF);
+         decimalValue += 100 * (bcd & 0xF);
          bcd >>= 4;
-         num += 1000 * (bcd & 0xF);
-         return num;
+         decimalValue += 1000 * (bcd & 0xF);
+         return decimalValue;
       }
 
       /// <summary>
       /// Converts an int to a boolean.
       /// </summary>
-      /// <param name="b">The boolean in int.</param>
+      /// <param name="word">The boolean in int.</param>
       /// <param name="bitNumber">The bit number to retrieve</param>
       /// <returns>True if the bit is not equal to zero, false else.</returns>
-      public static bool GetBitFromWord(int b, int bitNumber)
+      public static bool GetBitFromWord(int word, int bitNumber)
       {
-         return (b & (1 << bitNumber)) != 0;
+         return (word & (1 << bitNumber)) != 0;
       }
 
       /// <summary>
@@ -1538,18 +1538,18 @@ namespace JaldeMex.Automation.SoMachineBasic.CodeGeneratorService.Helpers
       /// <summary>
       ///   Returns Uint catalog version from 4 int.
       /// </summary>
-      /// <param name="a"> first value. </param>
-      /// <param name="b"> second value. </param>
-      /// <param name="c"> third value. </param>
-      /// <param name="d"> fourth value. </param>
+      /// <param name="major"> first value. </param>
+      /// <param name="minor"> second value. </param>
+      /// <param name="build"> third value. </param>
+      /// <param name="revision"> fourth value. </param>
       /// <returns> the unsigned integer matching the given version. </returns>
-      public static uint CatalogVersionToUint(int a, int b, int c, int d)
+      public static uint CatalogVersionToUint(int major, int minor, int build, int revision)
       {
          uint version = 0;
-         version |= (uint)(a << 24); // major version. 
-         version |= (uint)(b << 16); // minor version
-         version |= (uint)(c << 8); // build version
-         version |= (uint)d; // revision version 
+         version |= (uint)(major << 24); // major version. 
+         version |= (uint)(minor << 16); // minor version
+         version |= (uint)(build << 8); // build version
+         version |= (uint)revision; // revision version 
          return version;
       }
 
@@ -1638,9 +1638,9 @@ namespace JaldeMex.Automation.SoMachineBasic.CodeGeneratorService.Helpers
             return defaultValue;
          }
 
-         string[] item = address.Split(new[] { "." }, StringSplitOptions.RemoveEmptyEntries);
+         string[] parts = address.Split(new[] { "." }, StringSplitOptions.RemoveEmptyEntries);
          UInt16 value;
-         if (item.Length > 1 && UInt16.TryParse(item[1], out value))
+         if (parts.Length > 1 && UInt16.TryParse(parts[1], out value))
          {
             return value;
          }

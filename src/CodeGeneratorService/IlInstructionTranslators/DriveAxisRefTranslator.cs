@@ -38,12 +38,12 @@ namespace JaldeMex.Automation.SoMachineBasic.CodeGeneratorService.IlInstructionT
             {
                 foreach (var fb in DriveFunctionBlocks)
                 {
-                    var os = new Regex(string.Format(@"^((LD|AND|OR)(\()?\s*)?\[\s*{0}\.({1}|{2})\s*(:=|<>|=)\s*{3}(?<{4}>(\d+))\s*\]$", //Op(...)[DriveInstance.FuncName := %DRV1]
+                    var axisRefRegex = new Regex(string.Format(@"^((LD|AND|OR)(\()?\s*)?\[\s*{0}\.({1}|{2})\s*(:=|<>|=)\s*{3}(?<{4}>(\d+))\s*\]$", //Op(...)[DriveInstance.FuncName := %DRV1]
                         fb.Address, fb.Axis.VisibleName, fb.Axis.VisibleName.ToUpperInvariant(), "%DRV", AxisRefIndexGroup));
 
-                    if (os.IsMatch(userIlInstruction))
+                    if (axisRefRegex.IsMatch(userIlInstruction))
                     {
-                        translatedIlInstruction = os.Replace(userIlInstruction, match =>
+                        translatedIlInstruction = axisRefRegex.Replace(userIlInstruction, match =>
                         {
                             var startIndex = match.Groups[AxisRefIndexGroup].Index;
                             // remove '%DRV'
@@ -65,12 +65,12 @@ namespace JaldeMex.Automation.SoMachineBasic.CodeGeneratorService.IlInstructionT
 
                 foreach (var driveFb in usedDriveFbs)
                 {
-                    var os = new Regex(string.Format(@"^((LD|AND|OR)(\()?\s*)?\[ {0}\.({1}|{2})( )+(:=|<>|=)( )+(?<{3}>(\d+))( )+\]$", //Op(...)[DriveInstance.FuncName:=1]
+                    var axisRefRegex = new Regex(string.Format(@"^((LD|AND|OR)(\()?\s*)?\[ {0}\.({1}|{2})( )+(:=|<>|=)( )+(?<{3}>(\d+))( )+\]$", //Op(...)[DriveInstance.FuncName:=1]
                         driveFb.Address, driveFb.Axis.VisibleName, driveFb.Axis.VisibleName.ToUpperInvariant(), AxisRefIndexGroup));
 
-                    if (os.IsMatch(userIlInstruction))
+                    if (axisRefRegex.IsMatch(userIlInstruction))
                     {
-                        translatedIlInstruction = os.Replace(userIlInstruction, match =>
+                        translatedIlInstruction = axisRefRegex.Replace(userIlInstruction, match =>
                         {
                             int startIndex = match.Groups[AxisRefIndexGroup].Index;
                             var correspondingVariableMapping = "%DRV" + match.Groups[AxisRefIndexGroup].Value;

@@ -37,12 +37,12 @@ namespace JaldeMex.Automation.SoMachineBasic.CodeGeneratorService.IlInstructionT
             {
                 foreach (var fb in MotionTaskPtoFunctionBlocks)
                 {
-                    var os = new Regex(string.Format(@"^((LD|AND|OR)(\()?\s*)?\[\s*{0}\.({1}|{2})\s*(:=|<>|=)\s*{3}(?<{4}>(\d+))\s*\]$", //Op(...)[DriveInstance.FuncName := %MKF1]
+                    var motionTaskRefRegex = new Regex(string.Format(@"^((LD|AND|OR)(\()?\s*)?\[\s*{0}\.({1}|{2})\s*(:=|<>|=)\s*{3}(?<{4}>(\d+))\s*\]$", //Op(...)[DriveInstance.FuncName := %MKF1]
                         fb.Address, fb.Table.VisibleName, fb.Table.VisibleName.ToUpperInvariant(), PlcObjectNameConstants.MotionTaskTableNameConstant, MotionTaskRefIndexGroup));
 
-                    if (os.IsMatch(userIlInstruction))
+                    if (motionTaskRefRegex.IsMatch(userIlInstruction))
                     {
-						translatedIlInstruction = os.Replace(userIlInstruction, match =>
+						translatedIlInstruction = motionTaskRefRegex.Replace(userIlInstruction, match =>
 						{
 							var startIndex = match.Groups[MotionTaskRefIndexGroup].Index;
 							// remove '%MKF'
@@ -62,14 +62,14 @@ namespace JaldeMex.Automation.SoMachineBasic.CodeGeneratorService.IlInstructionT
             {
                 var usedMotionTaskFbs = (MotionTaskPtoFunctionBlocks.Where(fb => fb.Address != null && userIlInstruction.Contains(fb.Address)));
 
-                foreach (McMotionTaskPto mctFb in usedMotionTaskFbs.OfType<McMotionTaskPto>())
+                foreach (var mctFb in usedMotionTaskFbs)
                 {
-                    var os = new Regex(string.Format(@"^((LD|AND|OR)(\()?\s*)?\[ {0}\.({1}|{2})( )+(:=|<>|=)( )+(?<{3}>(\d+))( )+\]$", //Op(...)[DriveInstance.FuncName:=1]
+                    var motionTaskRefRegex = new Regex(string.Format(@"^((LD|AND|OR)(\()?\s*)?\[ {0}\.({1}|{2})( )+(:=|<>|=)( )+(?<{3}>(\d+))( )+\]$", //Op(...)[DriveInstance.FuncName:=1]
                         mctFb.Address, mctFb.Table.VisibleName, mctFb.Table.VisibleName.ToUpperInvariant(), MotionTaskRefIndexGroup));
 
-                    if (os.IsMatch(userIlInstruction))
+                    if (motionTaskRefRegex.IsMatch(userIlInstruction))
                     {
-                        translatedIlInstruction = os.Replace(userIlInstruction, match =>
+                        translatedIlInstruction = motionTaskRefRegex.Replace(userIlInstruction, match =>
                         {
                             int startIndex = match.Groups[MotionTaskRefIndexGroup].Index;
                             var correspondingVariableMapping = PlcObjectNameConstants.MotionTaskTableNameConstant + match.Groups[MotionTaskRefIndexGroup].Value;

@@ -79,9 +79,9 @@ namespace JaldeMex.Automation.SoMachineBasic.CodeGeneratorService.IlInstructionT
         {
             translatedIlInstruction = string.Empty;
 
-            var rfIndex = new Regex(string.Format(@"(?<{0}>(RISING|FALLING))\d+", RisingFallingIndex));
+            var risingFallingRegex = new Regex(string.Format(@"(?<{0}>(RISING|FALLING))\d+", RisingFallingIndex));
 
-            if (rfIndex.IsMatch(userIlInstruction))
+            if (risingFallingRegex.IsMatch(userIlInstruction))
             {
                 translatedIlInstruction = userIlInstruction; 
                 return true;

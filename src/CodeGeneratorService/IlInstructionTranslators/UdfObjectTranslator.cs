@@ -36,7 +36,7 @@ namespace JaldeMex.Automation.SoMachineBasic.CodeGeneratorService.IlInstructionT
             : base(plcObjects, projectDescriptor)
         {
             _translateRegex = new Regex(string.Format(@"%UDF(?<{0}>(\d+)).(PARAM|VAR|RET)(W|D|F)\d+", UdfIndex));
-            _translateBackRegex = new Regex(string.Format("%UDF(PARAM|VAR|RETURN)(W|D|F)\\d+"));
+            _translateBackRegex = new Regex("%UDF(PARAM|VAR|RETURN)(W|D|F)\\d+");
         }
 
         public override bool TryTranslate(IlLadderPou ilLadderPou, string userIlInstruction, out string translatedIlInstruction)

@@ -73,9 +73,9 @@ namespace JaldeMex.Automation.SoMachineBasic.CodeGeneratorService.Objects
             if (secondVersion == null)
                 return true;
 
-            var uintFirstVersion = firstVersion.Version;
-            var uintSecondVersion = secondVersion.Version;
-            return uintFirstVersion != null && uintFirstVersion.CompareTo(uintSecondVersion) > 0;
+            var firstValue = firstVersion.Version;
+            var secondValue = secondVersion.Version;
+            return firstValue != null && firstValue.CompareTo(secondValue) > 0;
         }
 
         public static bool operator <(FirmwareVersion firstVersion, FirmwareVersion secondVersion)
