@@ -19,8 +19,8 @@ namespace JaldeMex.Automation.SoMachineBasic.CodeGeneratorService
             CompilerDelegate.OnGetIsFamilyActivated += CompilerDelegate_OnGetIsFamilyActivated;
             CompilerDelegate.OnGetQFallBackForSpecialModule += CompilerDelegate_OnGetQFallBackForSpecialModule;
             CompilerDelegate.OnGetLastLocalModuleIndex += CompilerDelegate_OnGetLastLocalModuleIndex;
-            CompilerDelegate.OnGetConfForDigitalModule += new ConfForDigitalModuleHandler(CompilerDelegate_OnGetConfForDigitalModule);
-            CompilerDelegate.OnGetConfForSpecialModule += new ModuleBufferHandler(CompilerDelegate_OnGetConfForSpecialModule);
+            CompilerDelegate.OnGetConfForDigitalModule += CompilerDelegate_OnGetConfForDigitalModule;
+            CompilerDelegate.OnGetConfForSpecialModule += CompilerDelegate_OnGetConfForSpecialModule;
             CompilerDelegate.OnGetModbusDrvPath += CompilerDelegate_OnGetModbusDrvPath;
             CompilerDelegate.OnGetAppDataDirectory += CompilerDelegate_OnGetAppDataDirectory;
             CompilerDelegate.OnGetGetDisplayBuffer += CompilerDelegate_OnGetGetDisplayBuffer;
@@ -50,8 +50,8 @@ namespace JaldeMex.Automation.SoMachineBasic.CodeGeneratorService
             CompilerDelegate.OnGetIsFamilyActivated -= CompilerDelegate_OnGetIsFamilyActivated;
             CompilerDelegate.OnGetQFallBackForSpecialModule -= CompilerDelegate_OnGetQFallBackForSpecialModule;
             CompilerDelegate.OnGetLastLocalModuleIndex -= CompilerDelegate_OnGetLastLocalModuleIndex;
-            CompilerDelegate.OnGetConfForDigitalModule -= new ConfForDigitalModuleHandler(CompilerDelegate_OnGetConfForDigitalModule);
-            CompilerDelegate.OnGetConfForSpecialModule -= new ModuleBufferHandler(CompilerDelegate_OnGetConfForSpecialModule);
+            CompilerDelegate.OnGetConfForDigitalModule -= CompilerDelegate_OnGetConfForDigitalModule;
+            CompilerDelegate.OnGetConfForSpecialModule -= CompilerDelegate_OnGetConfForSpecialModule;
             CompilerDelegate.OnGetModbusDrvPath -= CompilerDelegate_OnGetModbusDrvPath;
             CompilerDelegate.OnGetAppDataDirectory -= CompilerDelegate_OnGetAppDataDirectory;
             CompilerDelegate.OnGetGetDisplayBuffer -= CompilerDelegate_OnGetGetDisplayBuffer;

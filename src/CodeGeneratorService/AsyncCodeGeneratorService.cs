@@ -113,8 +113,7 @@ namespace JaldeMex.Automation.SoMachineBasic.CodeGeneratorService
         /// <returns>an instance of the new code generator service</returns>
         public static IAsyncCodeGeneratorService CreateInstance(INotifyUser userNotification, ProjectDescriptor project)
         {
-            IAsyncCodeGeneratorService result = new AsyncCodeGeneratorService(userNotification);
-            return result;
+            return new AsyncCodeGeneratorService(userNotification);
         }
 
         /// <summary>
@@ -2238,7 +2237,7 @@ namespace JaldeMex.Automation.SoMachineBasic.CodeGeneratorService
             }
             else
             {
-                actionResult = codeGeneratorResult.Result != null ? codeGeneratorResult.Result as ActionResult : null;
+                actionResult = codeGeneratorResult.Result as ActionResult;
             }
 
             codeGeneratorResult.Dispose();
@@ -2541,7 +2540,7 @@ namespace JaldeMex.Automation.SoMachineBasic.CodeGeneratorService
             {
                 ModuleExtensionObject currentModule = context.CurrentProject.HardwareConfiguration.Plc.Extensions[configurationIndex];
                 int analogOutputsCount = currentModule.AnalogOutputs.Count;
-                sizeqfallback = (int)(analogOutputsCount * 2);
+                sizeqfallback = analogOutputsCount * 2;
 
                 byte[] tempBuffer = new byte[sizeqfallback];
 
@@ -2849,10 +2848,10 @@ namespace JaldeMex.Automation.SoMachineBasic.CodeGeneratorService
                 return;
             }
 
-            int lenght = catalogueDevice.ConfForSpecialModule.OperationModeSetting.Length;
+            int length = catalogueDevice.ConfForSpecialModule.OperationModeSetting.Length;
 
             // Set operation mode
-            for (; i < lenght; i++)
+            for (; i < length; i++)
             {
                 buffer[i] = BitConverter.GetBytes(catalogueDevice.ConfForSpecialModule.OperationModeSetting.DefaultValue)[0];
             }
@@ -2879,7 +2878,7 @@ namespace JaldeMex.Automation.SoMachineBasic.CodeGeneratorService
                 }
                 buffer[i] = BitConverter.GetBytes(data)[0];
                 i += catalogueDevice.ConfForSpecialModule.InputsToRead.Length;
-                lenght += catalogueDevice.ConfForSpecialModule.InputsToRead.Length;
+                length += catalogueDevice.ConfForSpecialModule.InputsToRead.Length;
             }
 
             // Set input type
@@ -2894,7 +2893,7 @@ namespace JaldeMex.Automation.SoMachineBasic.CodeGeneratorService
                     buffer[i] = BitConverter.GetBytes(device.InputModule.Value)[0];
                 }
                 // If not a version with inputType but with special specification
-                if (catalogueDevice.ConfForSpecialModule.InputType.Custom == true)
+                if (catalogueDevice.ConfForSpecialModule.InputType.Custom)
                 {
                     switch (device.Reference)
                     {
@@ -2927,12 +2926,12 @@ namespace JaldeMex.Automation.SoMachineBasic.CodeGeneratorService
                     }
                 }
                 i += catalogueDevice.ConfForSpecialModule.InputType.Length;
-                lenght += catalogueDevice.ConfForSpecialModule.InputType.Length;
+                length += catalogueDevice.ConfForSpecialModule.InputType.Length;
             }
 
-            lenght += catalogueDevice.ConfForSpecialModule.DA0CH.Length;
+            length += catalogueDevice.ConfForSpecialModule.DA0CH.Length;
 
-            for (; i < lenght; i++)
+            for (; i < length; i++)
             {
                 buffer[i] = BitConverter.GetBytes(catalogueDevice.ConfForSpecialModule.DA0CH.DefaultValue)[0];
             }
@@ -2967,10 +2966,8 @@ namespace JaldeMex.Automation.SoMachineBasic.CodeGeneratorService
                     int scope = input.Scope.Value;
                     if (isSpecialScope)
                     {
-                        Device device1 = ServiceLocator.Current.GetInstance<ICatalogueService>().GetCatalogueItem(device.Reference);
-                        List<DynamiqueEnumType> list = device1.SupportedInputScopes;
-                        Predicate<DynamiqueEnumType> predicate = s => s.Name == catalogueDevice.ConfForSpecialModule.OperationModeSetting.Parameters["paramSC"];
-                        scope = list.Find(predicate).Value;
+                        Device catalogueItem = ServiceLocator.Current.GetInstance<ICatalogueService>().GetCatalogueItem(device.Reference);
+                        scope = catalogueItem.SupportedInputScopes.Find(s => s.Name == catalogueDevice.ConfForSpecialModule.OperationModeSetting.Parameters["paramSC"]).Value;
                     }
 
                     int data = input.Scope.Name == catalogueDevice.ConfForSpecialModule.OperationModeSetting.Parameters["param2"] ? scope : ((input.Type.Value) + scope);
@@ -3050,11 +3047,11 @@ namespace JaldeMex.Automation.SoMachineBasic.CodeGeneratorService
                                         break;
                                     case "TM2ARI8HT":
                                         {
-                                            int test = int.Parse(catalogueDevice.ConfForSpecialModule.OperationModeSetting.Parameters["param4"]);
+                                            int firstPacketOffset = int.Parse(catalogueDevice.ConfForSpecialModule.OperationModeSetting.Parameters["param4"]);
                                             int packetLen = 2 * device.AnalogInputs.Count;
                                             if (input.Type.Name == catalogueDevice.ConfForSpecialModule.OperationModeSetting.Parameters["paramTypeNtc"])
                                             {
-                                                int offsetRacO = test;
+                                                int offsetRacO = firstPacketOffset;
                                                 int offsetACR = offsetRacO + packetLen;
                                                 int offsetb = offsetACR + packetLen;
                                                 byte[] rValue = BitConverter.GetBytes(Convert.ToUInt16(input.R));
@@ -3069,7 +3066,7 @@ namespace JaldeMex.Automation.SoMachineBasic.CodeGeneratorService
                                             }
                                             else
                                             {
-                                                int offset = test;
+                                                int offset = firstPacketOffset;
                                                 int offsetSC = offset + packetLen;
                                                 int offsetSt = offsetSC + packetLen;
 
@@ -3297,7 +3294,7 @@ namespace JaldeMex.Automation.SoMachineBasic.CodeGeneratorService
             ISoMachineBasicContext context = ServiceLocator.Current.GetInstance<ISoMachineBasicContext>();
 
             int nbInputRegisters = context.CurrentProject.HardwareConfiguration.Plc.Cpu.InputRegisters.Count;
-            sizeqfallback = (int)(nbInputRegisters * 2);
+            sizeqfallback = nbInputRegisters * 2;
 
             byte[] tempBuffer = new byte[sizeqfallback];
 
@@ -3321,7 +3318,7 @@ namespace JaldeMex.Automation.SoMachineBasic.CodeGeneratorService
             ISoMachineBasicContext context = ServiceLocator.Current.GetInstance<ISoMachineBasicContext>();
 
             int nbOutputRegisters = context.CurrentProject.HardwareConfiguration.Plc.Cpu.OutputAssemblys.Count;
-            sizeqfallback = (int)(nbOutputRegisters * 2);
+            sizeqfallback = nbOutputRegisters * 2;
 
             byte[] tempBuffer = new byte[sizeqfallback];
 

@@ -45,7 +45,7 @@ namespace JaldeMex.Automation.SoMachineBasic.CodeGeneratorService
                // build the resource key from the label id to get the localized message.
                label = LocalizationResources.ResourceManager.GetString(ProgressBarLabelKey + labelId, this._currentUiCulture);
             }
-            this._currentAction.UpdateProgressChangedProgressChanged(mode, percentvalue, label);
+            this._currentAction.UpdateProgressChanged(mode, percentvalue, label);
          }
       }
       public void Dispose()

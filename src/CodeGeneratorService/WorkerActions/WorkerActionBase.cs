@@ -30,7 +30,7 @@ namespace JaldeMex.Automation.SoMachineBasic.CodeGeneratorService.WorkerActions
         /// </summary>
         internal abstract ActionResult Execute();
 
-        public void UpdateProgressChangedProgressChanged(int mode, int percentvalue, string libelle)
+        public void UpdateProgressChanged(int mode, int percentvalue, string libelle)
         {
             var asyncResult = (_state as AsyncResultWithProgress<object>);
 
@@ -38,7 +38,7 @@ namespace JaldeMex.Automation.SoMachineBasic.CodeGeneratorService.WorkerActions
                 return;
 
             var progressMode = (mode == 0) ? ProgressMode.DETERMINATE : ProgressMode.INDETERMINATE;
-            var eventArgs = new ProgressChangeEventArgs(percentvalue, progressMode, libelle, ((AsyncResultBase<object>)asyncResult).AsyncState);
+            var eventArgs = new ProgressChangeEventArgs(percentvalue, progressMode, libelle, asyncResult.AsyncState);
             asyncResult.InvokeProgressChanged(eventArgs);
         }
 
