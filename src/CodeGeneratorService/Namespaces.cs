@@ -1,4 +1,4 @@
-// Namespaces imported by first-commit files that use none of their types.
+// Namespaces that files import but whose types nobody names.
 namespace JaldeMex.Automation.SoMachineBasic.CodeGeneratorService.Enums
 {
 }

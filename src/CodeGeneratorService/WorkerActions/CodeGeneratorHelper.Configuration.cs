@@ -56,35 +56,35 @@ namespace JaldeMex.Automation.SoMachineBasic.CodeGeneratorService.WorkerActions
         {
             var result = new ActionResult();
             result.Success = true;
-            var Password = string.Empty;
+            var password = string.Empty;
             bool projectProtected = false;
             if (applicationProtection.Active)
             {
-                Password = SStringHelper.Decode(applicationProtection.Password);
-                projectProtected = !string.IsNullOrEmpty(Password);
+                password = SStringHelper.Decode(applicationProtection.Password);
+                projectProtected = !string.IsNullOrEmpty(password);
                 if (projectProtected && !CurrentManagementLevel.SupportsCaliforniaRules())
                 {
                     if (CurrentManagementLevel.SupportsSaltedPassword())
                     {
-                        Password = EncryptionHelper.EncryptSha256Salted(Password);
+                        password = EncryptionHelper.EncryptSha256Salted(password);
                     }
                     else
                     {
-                        Password = EncryptionHelper.EncryptSha256(Password);
+                        password = EncryptionHelper.EncryptSha256(password);
                     }
                 }
             }
 
-            var Password2 = string.Empty;
+            var downloadPassword = string.Empty;
             bool transferProtected = false;
             if (applicationProtection.DownloadActive)
             {
                 //Pas de cryptage pour la download password
-                Password2 = SStringHelper.Decode(applicationProtection.DownloadPassword);
-                transferProtected = !string.IsNullOrEmpty(Password2);
+                downloadPassword = SStringHelper.Decode(applicationProtection.DownloadPassword);
+                transferProtected = !string.IsNullOrEmpty(downloadPassword);
             }
 
-            var ret = SetPassword(projectProtected, Password, transferProtected, Password2);
+            var ret = SetPassword(projectProtected, password, transferProtected, downloadPassword);
 
             result.Success = result.Success && ret.Success;
 
@@ -233,7 +233,7 @@ namespace JaldeMex.Automation.SoMachineBasic.CodeGeneratorService.WorkerActions
             var scanPeriod = mast.UsePeriodScanMode ? mast.PeriodScan.ToUint() : 0;
             var result = new ActionResult();
 
-            var resultBinaryCodeGen = BinaryCodeGen.SetScanPeriodAndWatchDog(scanPeriod.ToUint(),behavior.WatchdogPeriod.ToUint());
+            var resultBinaryCodeGen = BinaryCodeGen.SetScanPeriodAndWatchDog(scanPeriod,behavior.WatchdogPeriod.ToUint());
             result.ExecutionMessages.AddRange(GetStatusMessages());
 
             if (resultBinaryCodeGen)
@@ -431,12 +431,12 @@ namespace JaldeMex.Automation.SoMachineBasic.CodeGeneratorService.WorkerActions
                     //il faut donc traiter les short comme 2 octets consécutifs.
                     var subLength = (short)(sizeInfo[i] & 0x00ff);
                     var isLowByte = (short)((sizeInfo[i] & 0xff00) >> 8);
-                    var evenNumber = !((subLength % 2) == 0);
+                    var isOddLength = !((subLength % 2) == 0);
                     string tmp;
                     if (isLowByte == 0)
                     {
                         tmp = EncodingHelper.GsmEncoding.GetString(data, currentPositionOnByteArray, subLength);
-                        currentPositionOnByteArray += evenNumber ? subLength + 1 : subLength + 2; //+Fin de chaine de car
+                        currentPositionOnByteArray += isOddLength ? subLength + 1 : subLength + 2; //+Fin de chaine de car
                     }
                     else
                     {
@@ -458,12 +458,12 @@ namespace JaldeMex.Automation.SoMachineBasic.CodeGeneratorService.WorkerActions
                     //il faut donc traiter les short comme 2 octets consécutifs.
                     var subLength = (short)(fixedIpAddr[i] & 0x00ff);
                     var isLowByte = (short)((fixedIpAddr[i] & 0xff00) >> 8);
-                    var evenNumber = !((subLength % 2) == 0);
+                    var isOddLength = !((subLength % 2) == 0);
                     string tmp;
                     if (isLowByte == 0)
                     {
                         tmp = EncodingHelper.GsmEncoding.GetString(dataFixedIpAddr, currentPositionOnByteArray, subLength);
-                        currentPositionOnByteArray += evenNumber ? subLength + 1 : subLength + 2; //+Fin de chaine de car
+                        currentPositionOnByteArray += isOddLength ? subLength + 1 : subLength + 2; //+Fin de chaine de car
                     }
                     else
                     {

@@ -346,8 +346,7 @@ namespace JaldeMex.Automation.SoMachineBasic.CodeGeneratorService.WorkerActions
         internal static ActionResult IsLineComment(int pouIndex, int lineIndex)
         {
             var result = new ActionResult();
-            bool ret = SwCompilerManager.BinaryCodeGen.IsLineComment(ConversionHelper.ToUint(lineIndex), ConversionHelper.ToUint(pouIndex));
-            result.Success = ret;
+            result.Success = SwCompilerManager.BinaryCodeGen.IsLineComment(ConversionHelper.ToUint(lineIndex), ConversionHelper.ToUint(pouIndex));
             result.ExecutionMessages.AddRange(GetStatusMessages());
 
             return result;
@@ -356,8 +355,7 @@ namespace JaldeMex.Automation.SoMachineBasic.CodeGeneratorService.WorkerActions
         internal static ActionResult IsLineLabel(int pouIndex, int lineIndex)
         {
             var result = new ActionResult();
-            bool ret = SwCompilerManager.BinaryCodeGen.IsLineLabel(ConversionHelper.ToUint(lineIndex), ConversionHelper.ToUint(pouIndex));
-            result.Success = ret;
+            result.Success = SwCompilerManager.BinaryCodeGen.IsLineLabel(ConversionHelper.ToUint(lineIndex), ConversionHelper.ToUint(pouIndex));
             result.ExecutionMessages.AddRange(GetStatusMessages());
 
             return result;
@@ -366,8 +364,7 @@ namespace JaldeMex.Automation.SoMachineBasic.CodeGeneratorService.WorkerActions
         internal static ActionResult IsLineModified(int pouIndex, int lineIndex)
         {
             var result = new ActionResult();
-            bool ret = SwCompilerManager.BinaryCodeGen.IsLineModified(ConversionHelper.ToUint(lineIndex), ConversionHelper.ToUint(pouIndex));
-            result.Success = ret;
+            result.Success = SwCompilerManager.BinaryCodeGen.IsLineModified(ConversionHelper.ToUint(lineIndex), ConversionHelper.ToUint(pouIndex));
             result.ExecutionMessages.AddRange(GetStatusMessages());
 
             return result;
@@ -376,8 +373,7 @@ namespace JaldeMex.Automation.SoMachineBasic.CodeGeneratorService.WorkerActions
         internal static ActionResult IsLineValidated(int pouIndex, int lineIndex)
         {
             var result = new ActionResult();
-            bool ret = SwCompilerManager.BinaryCodeGen.IsLineValidated(ConversionHelper.ToUint(lineIndex), ConversionHelper.ToUint(pouIndex));
-            result.Success = ret;
+            result.Success = SwCompilerManager.BinaryCodeGen.IsLineValidated(ConversionHelper.ToUint(lineIndex), ConversionHelper.ToUint(pouIndex));
             result.ExecutionMessages.AddRange(GetStatusMessages());
 
             return result;

@@ -153,29 +153,29 @@ namespace JaldeMex.Automation.SoMachineBasic.CodeGeneratorService.WorkerActions
         internal static ActionResult SetRtcTime(string seconds, string hoursMinutes, string monthDays, string centuryYears)
         {
             var result = new ActionResult();
-            Dictionary<string, string> rtcConfigObjects0 = new Dictionary<string, string>();
+            Dictionary<string, string> setRtcObjects = new Dictionary<string, string>();
             TimeSpan timeMoreThanOneCycle = new TimeSpan(0, 0, 0, 0, 300);
-            rtcConfigObjects0.Add("%S50", "1");
-            rtcConfigObjects0.Add("%SW50", seconds);
-            rtcConfigObjects0.Add("%SW51", hoursMinutes);
-            rtcConfigObjects0.Add("%SW52", monthDays);
-            rtcConfigObjects0.Add("%SW53", centuryYears);
-            Stopwatch stopWatch1 = new Stopwatch();
-            stopWatch1.Start();
-            var actionResult0 = WriteObjectOnline(rtcConfigObjects0);
-            result.Success = actionResult0.Success;
-            result.ExecutionMessages.AddRange(actionResult0.ExecutionMessages);
-            stopWatch1.Stop();
-            Dictionary<string, string> rtcConfigObjects1 = new Dictionary<string, string>();
-            TimeSpan timeToWait = timeMoreThanOneCycle - stopWatch1.Elapsed;
+            setRtcObjects.Add("%S50", "1");
+            setRtcObjects.Add("%SW50", seconds);
+            setRtcObjects.Add("%SW51", hoursMinutes);
+            setRtcObjects.Add("%SW52", monthDays);
+            setRtcObjects.Add("%SW53", centuryYears);
+            Stopwatch stopwatch = new Stopwatch();
+            stopwatch.Start();
+            var writeResult = WriteObjectOnline(setRtcObjects);
+            result.Success = writeResult.Success;
+            result.ExecutionMessages.AddRange(writeResult.ExecutionMessages);
+            stopwatch.Stop();
+            Dictionary<string, string> releaseRtcObjects = new Dictionary<string, string>();
+            TimeSpan timeToWait = timeMoreThanOneCycle - stopwatch.Elapsed;
             if (timeToWait.TotalMilliseconds > 0)
             {
                 Thread.Sleep(timeToWait);
             }
-            rtcConfigObjects1.Add("%S50", "0");
-            actionResult0 = WriteObjectOnline(rtcConfigObjects1);
-            result.Success = result.Success && actionResult0.Success;
-            result.ExecutionMessages.AddRange(actionResult0.ExecutionMessages);
+            releaseRtcObjects.Add("%S50", "0");
+            writeResult = WriteObjectOnline(releaseRtcObjects);
+            result.Success = result.Success && writeResult.Success;
+            result.ExecutionMessages.AddRange(writeResult.ExecutionMessages);
             return result;
         }
 

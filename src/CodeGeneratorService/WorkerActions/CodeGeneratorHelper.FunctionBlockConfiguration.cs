@@ -137,15 +137,14 @@ namespace JaldeMex.Automation.SoMachineBasic.CodeGeneratorService.WorkerActions
                 case ProgramElementTypes.DataLoggingProgramElement:
                     var datalog = (JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.FunctionBlocks.DataLogging.DataLoggingBlock)functionBlock;
 
-                    List<Tuple<String, String>> datalake = GetAddressConversion(relations,
-                        ((JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.FunctionBlocks.DataLogging.DataLoggingBlock)functionBlock).Records.Select(r => r.Value));
+                    List<Tuple<String, String>> addressConversions = GetAddressConversion(relations, datalog.Records.Select(r => r.Value));
 
                     return BinaryCodeGen.SetDataLog((byte)Convert.ToInt32(datalog.Index),
                         (ushort)datalog.DataLoggingType,
                         datalog.AddDateTime ? (ushort)1 : (ushort)0, datalog.MaxFileSize.ToUShort(),
-                        datalake.Select(a => a.Item2).ToArray(),
-                        GetDatalogObjectsType(datalake.Select(a => a.Item1)),
-                        ComputeDatalogHeader(datalog, datalake.Select(a => a.Item1)));
+                        addressConversions.Select(a => a.Item2).ToArray(),
+                        GetDatalogObjectsType(addressConversions.Select(a => a.Item1)),
+                        ComputeDatalogHeader(datalog, addressConversions.Select(a => a.Item1)));
 
                 //DRIVES
                 case ProgramElementTypes.McPowerAtvProgramElement:

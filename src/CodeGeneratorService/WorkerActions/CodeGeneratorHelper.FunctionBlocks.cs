@@ -168,23 +168,23 @@ namespace JaldeMex.Automation.SoMachineBasic.CodeGeneratorService.WorkerActions
                         events.Add(motionStep.Event ?? string.Empty);
                         motionTypes.Add((byte)motionStep.Type);
                         steps.Add((byte)motionStep.Next);
-                        var outStr = "0";
+                        var ptoNumberText = "0";
                         if (!string.IsNullOrEmpty(motionStep.Pto))
                         {
                             var match = JaldeMex.Automation.SoMachineBasic.Entities.AddressParser.FunctionBlockRegex.Match(motionStep.Pto);
-                            outStr = motionStep.Pto.Replace("%", string.Empty);
+                            ptoNumberText = motionStep.Pto.Replace("%", string.Empty);
                             for (var j = 1; j < match.Groups.Count; j++)
                             {
                                 if (!string.IsNullOrEmpty(match.Groups[j].Value))
                                 {
-                                    outStr=outStr.Replace(match.Groups[j].Value, string.Empty);
+                                    ptoNumberText=ptoNumberText.Replace(match.Groups[j].Value, string.Empty);
                                 }
                             }
                         }
 
-                        byte end;
-                        byte.TryParse(outStr, out end);
-                        ptos.Add(end);
+                        byte ptoNumber;
+                        byte.TryParse(ptoNumberText, out ptoNumber);
+                        ptos.Add(ptoNumber);
 
                         stepNumber++;
                     }

@@ -106,21 +106,21 @@ namespace JaldeMex.Automation.SoMachineBasic.CodeGeneratorService.WorkerActions
                 }
             }
 
-            var initRequestFallback = new byte[digitalFallback.Count];
-            var fallback = new byte[registerFallback.Count * 2];
+            var digitalFallbackBytes = new byte[digitalFallback.Count];
+            var registerFallbackBytes = new byte[registerFallback.Count * 2];
 
             for (var i = 0; i < digitalFallback.Count; i++)
             {
-                Array.Copy(BitConverter.GetBytes((short)digitalFallback[i]), 0, initRequestFallback, i, 1);
+                Array.Copy(BitConverter.GetBytes((short)digitalFallback[i]), 0, digitalFallbackBytes, i, 1);
             }
 
             for (var i = 0; i < registerFallback.Count; i++)
             {
-                Array.Copy(BitConverter.GetBytes(registerFallback[i]), 0, fallback, i * 2, 2);
+                Array.Copy(BitConverter.GetBytes(registerFallback[i]), 0, registerFallbackBytes, i * 2, 2);
             }
 
             if (!SwCompilerManager.BinaryCodeGen.SetModbusIoScanManager(lineType, (byte)scannerEntity.Devices.Count, port, ConversionHelper.ToUShort(digitalFallback.Count),
-                ConversionHelper.ToUShort(registerFallback.Count * 2), initRequestFallback, fallback))
+                ConversionHelper.ToUShort(registerFallback.Count * 2), digitalFallbackBytes, registerFallbackBytes))
             {
                 actionResult.Success = false;
             }
@@ -147,21 +147,21 @@ namespace JaldeMex.Automation.SoMachineBasic.CodeGeneratorService.WorkerActions
                     //address 
                     var address = new byte[4];
 
-                    //address_tt_net will contain either a byte or a serial address if it's not a RemoteServer
-                    if (!byte.TryParse(device.SlaveAddress, out var searchAddressTt))
+                    //slaveAddressOrUnitId will contain either a byte or a serial address if it's not a RemoteServer
+                    if (!byte.TryParse(device.SlaveAddress, out var slaveAddressOrUnitId))
                     {
                         var addressSplit = device.SlaveAddress.Split('.');
                         for (var j = 0; j < addressSplit.Length; j++)
                         {
-                            if (byte.TryParse(addressSplit[j], out var slvInt))
+                            if (byte.TryParse(addressSplit[j], out var ipByte))
                             {
-                                address[j] = slvInt;
+                                address[j] = ipByte;
                             }                                    
                         }
 
                         if (remoteServer != null)
                         {
-                            searchAddressTt = byte.Parse(remoteServer.InitRequestUnitId);
+                            slaveAddressOrUnitId = byte.Parse(remoteServer.InitRequestUnitId);
                         }
                     }
 
@@ -248,7 +248,7 @@ namespace JaldeMex.Automation.SoMachineBasic.CodeGeneratorService.WorkerActions
                         }
                     }
 
-                    SwCompilerStruct_CONF_TABLE_EXPIO struct_expansio = new SwCompilerStruct_CONF_TABLE_EXPIO()
+                    SwCompilerStruct_CONF_TABLE_EXPIO expansionModules = new SwCompilerStruct_CONF_TABLE_EXPIO()
                     {
                         cfg = new SwCompilerStruct_CF_OBJ_BC_DIO[device.ModulesExtensionObject.Count()],
                         sizeCfg = 28,
@@ -260,38 +260,38 @@ namespace JaldeMex.Automation.SoMachineBasic.CodeGeneratorService.WorkerActions
                     int index = 0;
                     foreach (var module in device.ModulesExtensionObject)
                     {
-                        var moduleKindDb = ServiceLocator.Current.GetInstance<ICatalogueService>().GetCatalogueItem(module.Reference);
-                        var catalogTypeId = moduleKindDb.Identification.Type;
+                        var catalogueItem = ServiceLocator.Current.GetInstance<ICatalogueService>().GetCatalogueItem(module.Reference);
+                        var catalogTypeId = catalogueItem.Identification.Type;
 
                         if (catalogTypeId > 0)
                         {
-                            struct_expansio.cfg[index].CatalogIdCode = (ushort)catalogTypeId;
+                            expansionModules.cfg[index].CatalogIdCode = (ushort)catalogTypeId;
                         }
 
                         if (!module.IsExpander)
                         {
-                            int configSizeDio = 0;
-                            int rtSizeDio = 0;
-                            int channelDio = 0;
+                            int functionalMode = 0;
+                            int addr = 0;
+                            int additionalModuleType = 0;
                             int configSize = 0;
                             if (module.DigitalInputs.Count > 0 || module.DigitalOutputs.Count > 0)
                             {
-                                AsyncCodeGeneratorService.CompilerDelegate_OnGetConfForDigitalModule(module, ref struct_expansio.cfg[index].confModule,
-                                    ref configSizeDio, ref rtSizeDio, ref channelDio);
-                                struct_expansio.cfg[index].ConfModuleSize = Convert.ToByte(struct_expansio.cfg[index].confModule?.Count() ?? 0);
+                                AsyncCodeGeneratorService.CompilerDelegate_OnGetConfForDigitalModule(module, ref expansionModules.cfg[index].confModule,
+                                    ref functionalMode, ref addr, ref additionalModuleType);
+                                expansionModules.cfg[index].ConfModuleSize = Convert.ToByte(expansionModules.cfg[index].confModule?.Count() ?? 0);
 
-                                struct_expansio.cfg[index].nbInputs = Convert.ToByte(module.DigitalInputs.Count());
-                                struct_expansio.cfg[index].nbOutputs = Convert.ToByte(module.DigitalOutputs.Count());
+                                expansionModules.cfg[index].nbInputs = Convert.ToByte(module.DigitalInputs.Count());
+                                expansionModules.cfg[index].nbOutputs = Convert.ToByte(module.DigitalOutputs.Count());
                             }
                             else
                             {
-                                AsyncCodeGeneratorService.CompilerDelegate_OnGetConfForSpecialModule(module, ref struct_expansio.cfg[index].confModule, ref configSize);
-                                struct_expansio.cfg[index].ConfModuleSize = Convert.ToByte(configSize);
-                                struct_expansio.cfg[index].nbInputs = Convert.ToByte(module.AnalogInputs.Count());
-                                struct_expansio.cfg[index].nbOutputs = Convert.ToByte(module.AnalogOutputs.Count());
+                                AsyncCodeGeneratorService.CompilerDelegate_OnGetConfForSpecialModule(module, ref expansionModules.cfg[index].confModule, ref configSize);
+                                expansionModules.cfg[index].ConfModuleSize = Convert.ToByte(configSize);
+                                expansionModules.cfg[index].nbInputs = Convert.ToByte(module.AnalogInputs.Count());
+                                expansionModules.cfg[index].nbOutputs = Convert.ToByte(module.AnalogOutputs.Count());
                             }
 
-                            struct_expansio.cfg[index].isOptional = Convert.ToByte(module.IsOptionnal);
+                            expansionModules.cfg[index].isOptional = Convert.ToByte(module.IsOptionnal);
 
                         }
                         index++;
@@ -300,9 +300,9 @@ namespace JaldeMex.Automation.SoMachineBasic.CodeGeneratorService.WorkerActions
                     //physical type is either customize (in that case device.DeviceId = maximum value) or detected (the master detect the device when scanning the network, in that case the deviceId is previous value +1)
                     if (
                         !SwCompilerManager.BinaryCodeGen.SetModbusIoScanDevice(lineType, (byte)device.DeviceId, slaveAddr /*deviceAddress*/,
-                            (byte)device.DeviceGeneralType, searchAddressTt, responseTime, address,
+                            (byte)device.DeviceGeneralType, slaveAddressOrUnitId, responseTime, address,
                             (byte)device.InitRequests.Count, (byte)device.Channels.Count, initReqs, channels, ConversionHelper.ToUShort(device.DeviceTypeId),
-                            resetVariable, vendorName, productName, majorMinorRevision, struct_expansio, (byte)device.ModulesExtensionObject.Count(),
+                            resetVariable, vendorName, productName, majorMinorRevision, expansionModules, (byte)device.ModulesExtensionObject.Count(),
                             (device.DeviceGeneralType == IoScannerDeviceType.TypEtwinBuffered) ? (byte)(1) : (byte)0, device.DelayBetweenInitReq, device.NbRetriesOnExcepInitReq))
                     {
                         actionResult.Success = false;

@@ -65,12 +65,12 @@ namespace JaldeMex.Automation.SoMachineBasic.CodeGeneratorService.WorkerActions
         private static byte[] GetDatalogObjectsType(IEnumerable<string> recordAddresses)
         {
             List<byte> elementsType = new List<byte>();
-            var plcObjects = ServiceLocator.Current.GetInstance<ISoMachineBasicContext>();
+            var context = ServiceLocator.Current.GetInstance<ISoMachineBasicContext>();
             
             foreach (var recordAddress in recordAddresses)
             {
                 byte ret = byte.MaxValue;
-                var plcObject = plcObjects.PlcObjects.GetPlcObject(recordAddress, false, true);
+                var plcObject = context.PlcObjects.GetPlcObject(recordAddress, false, true);
                 if (plcObject != null)
                 {
                     // BOOL
@@ -269,8 +269,7 @@ namespace JaldeMex.Automation.SoMachineBasic.CodeGeneratorService.WorkerActions
                 loggedItemsHeader = sb.ToString();
             }
 
-            string totalHeader = String.Format("{0}{1}", timestampHeader, loggedItemsHeader).Truncate(511, string.Empty);
-            return totalHeader;
+            return String.Format("{0}{1}", timestampHeader, loggedItemsHeader).Truncate(511, string.Empty);
         }
         
         /// <summary>
@@ -560,8 +559,7 @@ namespace JaldeMex.Automation.SoMachineBasic.CodeGeneratorService.WorkerActions
         private static bool SetMetadatas(byte[] projectMetadatas)
         {
             var metaChecksum = ComputeChecksum(projectMetadatas);
-            var setMetadatasSuccess = SwCompilerManager.BinaryCodeGen.SetMetaData(true, projectMetadatas, ConversionHelper.ToUint(projectMetadatas.Length), metaChecksum);
-            return setMetadatasSuccess;          
+            return SwCompilerManager.BinaryCodeGen.SetMetaData(true, projectMetadatas, ConversionHelper.ToUint(projectMetadatas.Length), metaChecksum);
         }
         #endregion
     }

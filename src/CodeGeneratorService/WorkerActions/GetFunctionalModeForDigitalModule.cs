@@ -17,7 +17,7 @@ namespace JaldeMex.Automation.SoMachineBasic.CodeGeneratorService.WorkerActions
         /// </summary>
         internal override ActionResult Execute()
         {
-            return CodeGeneratorHelper.GetFunctionalModuleForDigitalModule(_index);
+            return CodeGeneratorHelper.GetFunctionalModeForDigitalModule(_index);
         }
     }
 }

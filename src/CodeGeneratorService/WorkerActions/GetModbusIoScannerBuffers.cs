@@ -111,7 +111,7 @@ namespace JaldeMex.Automation.SoMachineBasic.CodeGeneratorService.WorkerActions
                 }
                 serialLineIoScannerDevices.Add(mbSlScannerWithChannels);
             }
-            var productVersionProviderSvc = Microsoft.Practices.ServiceLocation.ServiceLocator.Current.GetInstance<ICatalogueService>();
+            var catalogueService = Microsoft.Practices.ServiceLocation.ServiceLocator.Current.GetInstance<ICatalogueService>();
             int index = 0;
             foreach (var serialLineIoScannerInterfaceWithDevice in serialLineIoScannerDevices)
             {
@@ -125,7 +125,7 @@ namespace JaldeMex.Automation.SoMachineBasic.CodeGeneratorService.WorkerActions
                     (IoScannerDeviceType)serialLineIoScannerInterfaceWithDevice.Item1.drvType;
                 serialLineIoScannerDevice.DeviceTypeId = (int)serialLineIoScannerInterfaceWithDevice.Item1.deviceRef;
 
-                dynamic serialLineIoScannerDeviceEntity = productVersionProviderSvc.GetIoScannerDeviceFromDeviceTypeId(serialLineIoScannerDevice.DeviceTypeId);
+                dynamic serialLineIoScannerDeviceEntity = catalogueService.GetIoScannerDeviceFromDeviceTypeId(serialLineIoScannerDevice.DeviceTypeId);
 
                 var initRequests = new List<object>();
                 var channels = new List<object>();
@@ -259,7 +259,7 @@ namespace JaldeMex.Automation.SoMachineBasic.CodeGeneratorService.WorkerActions
                     var moduleExtensionObject = new ModuleExtensionObject();
                     var conf = expansionModulesObjectStruct.GetConfModule();
                     var referenceString = CatalogHelper.GetModuleReferenceByType(expansionModulesObjectStruct.CatalogIdCode);
-                    var catalogueItem = productVersionProviderSvc.GetCatalogueItem(referenceString);
+                    var catalogueItem = catalogueService.GetCatalogueItem(referenceString);
                     moduleExtensionObject.Reference = referenceString;
                     moduleExtensionObject.IsOptionnal = Convert.ToBoolean(expansionModulesObjectStruct.isOptional);
                     moduleExtensionObject.ConfBuffer = conf;

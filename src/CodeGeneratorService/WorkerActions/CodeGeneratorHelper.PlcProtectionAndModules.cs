@@ -14,7 +14,8 @@ using JaldeMex.Automation.SoMachineBasic.Entities.ProjectProperties;
 namespace JaldeMex.Automation.SoMachineBasic.CodeGeneratorService.WorkerActions
 {
     /// <summary>
-    /// The jobs of the service's worker actions that the other partials do not cover.
+    /// Stopping and backing up the PLC, passwords and protection, expansion module configuration, checksums,
+    /// compilation messages and memory reads.
     /// </summary>
     public partial class CodeGeneratorHelper
     {
@@ -109,7 +110,7 @@ namespace JaldeMex.Automation.SoMachineBasic.CodeGeneratorService.WorkerActions
         /// <summary>
         /// Result: the functional mode of the digital expansion module (0 display, 1 simple).
         /// </summary>
-        internal static ActionResult GetFunctionalModuleForDigitalModule(int index)
+        internal static ActionResult GetFunctionalModeForDigitalModule(int index)
         {
             return GetDigitalModuleConf(index, false);
         }
