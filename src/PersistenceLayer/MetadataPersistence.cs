@@ -38,9 +38,9 @@ namespace JaldeMex.Automation.SoMachineBasic.PersistenceLayer
                 return null;
             }
 
-            string text = (string)document.Root.Attribute("Version");
+            string versionText = (string)document.Root.Attribute("Version");
             Version version;
-            if (text != null && (!Version.TryParse(text, out version) || (projectVersion != null && version > projectVersion)))
+            if (versionText != null && (!Version.TryParse(versionText, out version) || (projectVersion != null && version > projectVersion)))
             {
                 return null;
             }

@@ -6,7 +6,7 @@ namespace JaldeMex.Automation.SoMachineBasic.CodeGeneratorService.WorkerActions
 {
    public static class SwCompilerStruct_CF_OBJ_BC_DIO_Accessor
    {
-      public static unsafe byte[] GetConfModule(this SwCompilerStruct_CF_OBJ_BC_DIO data)
+      public static byte[] GetConfModule(this SwCompilerStruct_CF_OBJ_BC_DIO data)
       {
          var returnedValue = new byte[data.ConfModuleSize];
          for (var i = 0; i < data.ConfModuleSize; i++)

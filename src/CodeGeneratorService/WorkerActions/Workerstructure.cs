@@ -5,7 +5,7 @@ namespace JaldeMex.Automation.SoMachineBasic.CodeGeneratorService.WorkerActions
 {
     #region CF_OBJ_BC_DIO
     [StructLayout(LayoutKind.Sequential, Pack = 1)]
-    public unsafe struct SwCompilerStruct_CF_OBJ_BC_DIO
+    public struct SwCompilerStruct_CF_OBJ_BC_DIO
     {
         public UInt16 CatalogIdCode;
         public byte ConfModuleSize;
@@ -18,7 +18,7 @@ namespace JaldeMex.Automation.SoMachineBasic.CodeGeneratorService.WorkerActions
 
     #region CONF_TABLE_EXPIO
     [StructLayout(LayoutKind.Sequential, Pack = 1)]
-    public unsafe struct SwCompilerStruct_CONF_TABLE_EXPIO
+    public struct SwCompilerStruct_CONF_TABLE_EXPIO
     {
         public byte sizeCfg;
         public byte sizeRt;
@@ -30,7 +30,7 @@ namespace JaldeMex.Automation.SoMachineBasic.CodeGeneratorService.WorkerActions
 
     #region MODBUS_IO_SCAN_DEVICE
     [StructLayout(LayoutKind.Sequential, Pack = 1)]
-    public unsafe struct SwCompilerStruct_MODBUS_IO_SCAN_DEVICE
+    public struct SwCompilerStruct_MODBUS_IO_SCAN_DEVICE
     {
         public UInt16 deviceRef;
         public byte slaveAddr;
